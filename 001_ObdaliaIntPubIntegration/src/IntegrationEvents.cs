@@ -200,7 +200,10 @@ namespace Obdalia.Int.Pub.Integration
 		{
 			Default = 1,
 			Web = 2,
-			WindowsService = 3
+			WindowsService = 3,
+			Scheduler = 4,
+			WebService = 5,
+			Direct = 6
 		}
 	}
 }

@@ -217,7 +217,7 @@ namespace Obdalia.Int.Platform.BSPPlugin
         /// <summary>
         /// The default caller context applies until the host sets one.
         /// </summary>
-        private Enumerations.CallerContext _CallerContext = Enumerations.CallerContext.CloseComplaintWithVendor;
+        private Enumerations.CallerContext _CallerContext = Enumerations.CallerContext.Default;
         public Enumerations.CallerContext CallerContext
         {
             get

@@ -14,6 +14,8 @@ namespace Obdalia.Int.Platform.BSPPlugin
         PackAndShipWarehouseShippingDetailed = -2,
         PackAndShipWarehouseShippingSummary = -3,
         PackAndShipUpdateASN = -4,
-        PackAndShipNewASN = -5
+        PackAndShipNewASN = -5,
+        TransactionList = 4,
+        InventoryReport = 5
     }
 }
