@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.Xml;
-using Obdalia.Int.Pub.Lib;
 
 namespace Obdalia.Int.Pub.Common.Events
 {

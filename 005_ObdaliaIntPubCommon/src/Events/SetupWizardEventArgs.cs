@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Linq;
-using Obdalia.Int.Pub.Lib;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Obdalia.Int.Pub.Common.EnumSdkServices;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
 using System.Runtime.Serialization;
-using Obdalia.Int.Pub.Common.EnumSdkServices;
 using System.IO;
 using System.ServiceModel;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.Runtime.Serialization;
-using Obdalia.Int.Localization.Library;
 using Obdalia.Int.Pub.Common;
 using Obdalia.Int.Pub.Common.DataObjects;
 using Obdalia.Int.Pub.Common.DataObjects.dsoAddressSync;

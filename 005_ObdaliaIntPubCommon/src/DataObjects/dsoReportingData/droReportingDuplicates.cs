@@ -1,4 +1,3 @@
-using Obdalia.Int.Pub.Common.XmlMessage;
 using System;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;

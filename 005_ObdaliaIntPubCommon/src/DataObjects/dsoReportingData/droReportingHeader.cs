@@ -1,4 +1,3 @@
-using Obdalia.Int.Pub.Common.XmlMessage;
 using System;
 using System.ComponentModel;
 using System.Runtime.Serialization;

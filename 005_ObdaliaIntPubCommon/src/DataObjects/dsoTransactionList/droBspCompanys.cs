@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Obdalia.Data.Handler;
 
 
 namespace Obdalia.Int.Pub.Common.DataObjects.dsoTransactionList
