@@ -486,7 +486,27 @@ namespace Obdalia.Int.Pub.Common
             /// <summary>
             /// (ProcessEDI) = 22
             /// </summary>
-            ProcessEDI = 22
+            ProcessEDI = 22,
+
+            /// <summary>
+            /// (Logging manager) = 23
+            /// </summary>
+            MOD_LOG = 23,
+
+            /// <summary>
+            /// (Session manager) = 24
+            /// </summary>
+            SESSIONMGR = 24,
+
+            /// <summary>
+            /// (Framework services) = 25
+            /// </summary>
+            Framework = 25,
+
+            /// <summary>
+            /// (TmTcEpp) = 26
+            /// </summary>
+            TmTcEpp = 26
         }
 
         /// <summary>
@@ -925,7 +945,9 @@ namespace Obdalia.Int.Pub.Common
             ConcurrentScheduledEvents = 148,
 
             [EnumMember]
-            Migration = 165
+            Migration = 165,
+            [EnumMember]
+            License
         }
 
         /// <summary>

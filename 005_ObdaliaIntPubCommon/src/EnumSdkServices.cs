@@ -638,6 +638,19 @@ namespace Obdalia.Int.Pub.Common
         }
 
         /// <summary>
+        /// Element names of the request envelope: Interchange/ApplicationData/&lt;SdkInterfaces&gt;.
+        /// The names are used through ToString().
+        /// </summary>
+        [DataContract]
+        public enum SdkApplicationData
+        {
+            [EnumMember]
+            Interchange,
+            [EnumMember]
+            ApplicationData
+        }
+
+        /// <summary>
         /// To retrieve an EnumSdkServices from his string representation
         /// </summary>
         /// <param name="strRep">String representation of EnumSdkServices</param>

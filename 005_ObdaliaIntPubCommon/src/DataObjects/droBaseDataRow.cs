@@ -75,12 +75,13 @@ namespace Obdalia.Int.Pub.Common.DataObjects
         }
 
         /// <summary>
-        /// Marks the row modified. A new or deleted row keeps its state: it is inserted or deleted
-        /// as a whole.
+        /// Marks an unchanged row modified. A new or deleted row keeps its state (it is inserted
+        /// or deleted as a whole), and so does a row that is in no table yet (None): it becomes
+        /// new when it is added to one.
         /// </summary>
         public void Modify()
         {
-            if ((_RowState & (XmlOptions.New | XmlOptions.Deleted)) == 0)
+            if (_RowState == XmlOptions.Active)
                 _RowState = XmlOptions.Modified;
         }
 

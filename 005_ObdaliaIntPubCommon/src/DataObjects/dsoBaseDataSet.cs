@@ -12,6 +12,7 @@ namespace Obdalia.Int.Pub.Common.DataObjects
     [DataContract]
     [KnownType(typeof(dsoReportSearch.dsoReportSearch))]
     [KnownType(typeof(dsoSetupPartnerLookups.dsoSetupPartnerLookups))]
+    [KnownType(typeof(dsoAddressSync.dsoAddressSync))]
     public abstract class dsoBaseDataSet
     {
         private string _Name = string.Empty;

@@ -44,18 +44,6 @@ namespace Obdalia.Int.Pub.Common.DataObjects
             get { return null; }
         }
 
-        /// <summary>
-        /// Number of live rows.
-        /// </summary>
-        public int Count
-        {
-            get
-            {
-                List<droBaseDataRow> rows = BaseRows;
-                return rows == null ? 0 : rows.Count;
-            }
-        }
-
         // Row storage of the derived table. A table without a row class (one that only names a
         // result in its set) keeps no rows, and asking it to hold one is an error.
         protected virtual void ClearRows() { throw NoRows(); }
@@ -201,6 +189,35 @@ namespace Obdalia.Int.Pub.Common.DataObjects
             {
                 return 0;
             }
+        }
+
+        /// <summary>
+        /// Reads a nullable int column: DBNull and a missing column give null.
+        /// </summary>
+        protected static int? ConvertNullableIntField(DataRow row, string columnName)
+        {
+            if (row == null || row.Table == null || !row.Table.Columns.Contains(columnName) || row.IsNull(columnName))
+                return null;
+            return ConvertIntField(row, columnName);
+        }
+
+        /// <summary>
+        /// Reads a bit column: DBNull, a missing column and an unreadable value give false; a
+        /// number is true when not 0, text when "true" or "1".
+        /// </summary>
+        protected static bool ConvertBoolField(DataRow row, string columnName)
+        {
+            if (row == null || row.Table == null || !row.Table.Columns.Contains(columnName) || row.IsNull(columnName))
+                return false;
+            object value = row[columnName];
+            if (value is bool)
+                return (bool)value;
+            string text = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture).Trim();
+            bool bValue;
+            if (bool.TryParse(text, out bValue))
+                return bValue;
+            decimal dValue;
+            return decimal.TryParse(text, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out dValue) && dValue != 0;
         }
 
         /// <summary>

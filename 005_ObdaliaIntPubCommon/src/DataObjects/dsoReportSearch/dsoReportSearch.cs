@@ -241,7 +241,7 @@ namespace Obdalia.Int.Pub.Common.DataObjects.dsoReportSearch
 								FolderId = ConvertIntField (row, "FolderId"),
 								SearchParameterXml = ConvertStringField (row, "SearchParameterXml"),
 												 }).ToList();
-					_Rows = new ObservableCollection<droReportSearchData>(tmpRows);
+					Rows = new ObservableCollection<droReportSearchData>(tmpRows);
 					// Relink runs on the new collection before Reset, so Reset acts on linked
 					// rows.
 					Relink();
@@ -343,7 +343,7 @@ namespace Obdalia.Int.Pub.Common.DataObjects.dsoReportSearch
 								BspPlugInID = ConvertIntField (row, "BspPlugInID"),
 								CompanyName = ConvertStringField (row, "CompanyName"),
 												 }).ToList();
-					_Rows = new ObservableCollection<droCompanies>(tmpRows);
+					Rows = new ObservableCollection<droCompanies>(tmpRows);
 					Relink();
 					Reset();
 				}
@@ -444,7 +444,7 @@ namespace Obdalia.Int.Pub.Common.DataObjects.dsoReportSearch
 								PartnerName = ConvertStringField (row, "PartnerName"),
 								TradingPartnerNameAlias = ConvertStringField (row, "TradingPartnerNameAlias"),
 												 }).ToList();
-					_Rows = new ObservableCollection<droTradingPartners>(tmpRows);
+					Rows = new ObservableCollection<droTradingPartners>(tmpRows);
 					Relink();
 					Reset();
 				}
@@ -543,7 +543,7 @@ namespace Obdalia.Int.Pub.Common.DataObjects.dsoReportSearch
 								TxnNumber = ConvertStringField (row, "TxnNumber"),
 								TxnName = ConvertStringField (row, "TxnName"),
 												 }).ToList();
-					_Rows = new ObservableCollection<droDocuments>(tmpRows);
+					Rows = new ObservableCollection<droDocuments>(tmpRows);
 					Relink();
 					Reset();
 				}
@@ -642,7 +642,7 @@ namespace Obdalia.Int.Pub.Common.DataObjects.dsoReportSearch
 								TxnNumber = ConvertStringField (row, "TxnNumber"),
 								TxnName = ConvertStringField (row, "TxnName"),
 												 }).ToList();
-					_Rows = new ObservableCollection<droOutgoingDocuments>(tmpRows);
+					Rows = new ObservableCollection<droOutgoingDocuments>(tmpRows);
 					Relink();
 					Reset();
 				}
@@ -740,7 +740,7 @@ namespace Obdalia.Int.Pub.Common.DataObjects.dsoReportSearch
 								SearchId = ConvertIntField (row, "SearchId"),
 								FolderId = ConvertIntField (row, "FolderId"),
 												 }).ToList();
-					_Rows = new ObservableCollection<droReturnData>(tmpRows);
+					Rows = new ObservableCollection<droReturnData>(tmpRows);
 					Relink();
 					Reset();
 				}
