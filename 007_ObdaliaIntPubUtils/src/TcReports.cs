@@ -5,10 +5,6 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 
-using Obdalia.Int.Pub.Utils.UIControls.Wrappers;
-using Obdalia.Int.Pub.Common.TcWS;
-using Obdalia.Int.Pub.Integration.TransactionAdapters;
-using Obdalia.Int.Pub.Common.TcEntities;
 
 using Infragistics.Excel;
 using Obdalia.Int.Pub.Utils;

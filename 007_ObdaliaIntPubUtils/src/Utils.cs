@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Text;
 using Obdalia.Int.Pub.Common;
 using Obdalia.Int.Pub.TcConfig;
-using Obdalia.Int.Pub.Integration.IntegrationErrors;
 using System.Text.RegularExpressions;
 using System.Configuration;
 using System.Security.Permissions;

@@ -157,7 +157,9 @@ namespace TcMasRelay
                 }
                 if (k.Kind == K.Word || k.Kind == K.QuotedId)
                 {
-                    if (k.Kind == K.Word && Reserved.Contains(Text(i))) return -1;
+                    // LEFT( and RIGHT( are the string functions, not joins
+                    if (k.Kind == K.Word && Reserved.Contains(Text(i))
+                        && !((IsWord(i, "LEFT") || IsWord(i, "RIGHT")) && IsPunct(SkipBlank(i + 1, end), '('))) return -1;
                     var sb = new StringBuilder(Text(i));
                     int j = i + 1;
                     while (IsPunct(j, '.') && j + 1 < end && (t[j + 1].Kind == K.Word || t[j + 1].Kind == K.QuotedId || IsPunct(j + 1, '*')))
