@@ -2,7 +2,7 @@
 #     . stubs/start.sh
 # Idempotent; quiet except for errors; never exits the sourcing shell (returns 1 on failure).
 #   - MariaDB on 127.0.0.1:3306 (started if not running), database MAS dropped and recreated
-#     from stubs/schema/*.sql (name order); admin account tcadmin / tcadmin (all on MAS.* with
+#     from stubs/schema/*.sql (name order) when those files changed or TC_MAS_RESET is set; admin account tcadmin / tcadmin (all on MAS.* with
 #     grant option, CREATE USER) for tests to create MAS users and rows
 #   - the dialect relay (stubs/relay) on 127.0.0.1:3307 in front of MariaDB
 #   - ODBCSYSINI / ODBCINI -> stubs/odbc (DSN TcSOTAMAS90 -> relay -> database MAS)
@@ -61,6 +61,11 @@ _tc_mas_start() {
     fi
 
     # --- database MAS, admin account, schema -------------------------------------------------
+    # reloaded only when the schema files changed since the last load (or TC_MAS_RESET is set)
+    local schema_sum
+    schema_sum="$(cat "$stubs"/schema/*.sql 2>/dev/null | sha1sum)"
+    if [ -z "$TC_MAS_RESET" ] && [ "$schema_sum" = "$(cat "$run/schema.sum" 2>/dev/null)" ] \
+        && "${admin[@]}" -e "USE MAS" >/dev/null 2>&1; then :; else
     {
         echo "DROP DATABASE IF EXISTS MAS;"
         echo "CREATE DATABASE MAS CHARACTER SET utf8mb4 COLLATE utf8mb4_general_ci;"
@@ -78,6 +83,8 @@ _tc_mas_start() {
         "${admin[@]}" MAS <"$f" >>"$run/schema.log" 2>&1 \
             || { echo "start.sh: loading $f failed, see $run/schema.log" >&2; return 1; }
     done
+    printf '%s' "$schema_sum" >"$run/schema.sum"
+    fi
 
     # --- the dialect relay ---------------------------------------------------------------------
     local relay_exe="$stubs/relay/bin/Debug/net48/relay.exe" rebuilt=

@@ -84,7 +84,8 @@ namespace Obdalia.Int.Platform.BSPMas90200
             catch (TargetInvocationException ex) when (ex.InnerException != null)
             {
                 // The caller sees the error the object raised, not the reflection wrapper.
-                throw ex.InnerException;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                throw;
             }
         }
 

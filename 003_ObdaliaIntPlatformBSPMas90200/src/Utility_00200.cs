@@ -11,7 +11,6 @@ using Module = System.Reflection.Module;
 using System.Data.SqlClient;
 using Microsoft.Win32;
 using Obdalia.Int.Platform.BSPMas90200.masws;
-using Obdalia.Int.Pub.Integration.Contract;
 
 namespace Obdalia.Int.Platform.BSPMas90200
 {
@@ -31,6 +30,11 @@ namespace Obdalia.Int.Platform.BSPMas90200
     /// </summary>
     internal enum TransactionMode { None = 1, List, Import, Export };
 
+    /// <summary>
+    /// Where the company data lives: the ProvideX files, or SQL Server (SY_Session nSQL > 0).
+    /// </summary>
+    public enum Mas90200DatabaseType { ProvideX, SqlServer };
+
     public enum Mas90200SetKeyResult { Error, KeyFound, KeyCreated };
 
     public enum TcAutoPackRepackOption { Always, Never, PromptOnce, PromptEach };
@@ -39,5 +43,5 @@ namespace Obdalia.Int.Platform.BSPMas90200
     /// Members start at 1 and rise by one, so v6_0 is 9; NONE sits at int.MaxValue so it compares
     /// above every real version in ordered checks.
     /// </summary>
-    public enum Mas90200Version { v4_4 = 1, v4_45, v4_5, v5_0, v5_1, v5_2, v5_3, v5_4, v6_0, v6_1, v6_2, v7_0, NONE = int.MaxValue };
+    public enum Mas90200Version { v4_4 = 1, v4_45, v4_5, v5_0, v5_1, v5_2, v5_3, v5_4, v6_0, v6_1, v6_2, v7_0, v9_0, NONE = int.MaxValue };
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Obdalia.Int.Pub.Integration.Common.Data;
 using System.Reflection;
 using System.ServiceModel;
 using System.Xml;
