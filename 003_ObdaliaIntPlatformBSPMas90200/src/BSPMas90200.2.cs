@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml;
 using Obdalia.Int.Platform.BSPPlugin;
-using ads_api = Obdalia.Int.Pub.Integration.AccountingDataService;
 using System.Management;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -106,7 +105,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
             MasFunctions.Login(_oSY_Session, _sMasUserLogon, _sMasPassword, _sMasCompanyCode);
 
             //If Mas Database Type is Provide X then setup connection
-            if (_oSY_Session.DatabaseType == MAS_PRODUCT_DB.MAS_PRODUCT_DB_PVX) //PVX Provide X
+            if (_oSY_Session.DatabaseType == Mas90200DatabaseType.ProvideX) //PVX Provide X
             {
                 _oSY_Session.SetupProvideXConnection(_sMasUserLogon, _sMasPassword, _sMasCompanyCode);
             }//else setup Sql Tx Lib connection
@@ -739,6 +738,11 @@ namespace Obdalia.Int.Platform.BSPMas90200
             _sShipAddressCriteria = string.Empty;
             _sShipAddressValue = string.Empty;
             _sShipVia = string.Empty;
+
+            // Inventory report filters
+            _sWarehouses = _sProductLines = _sProductTypes = _sInventoryType = _sItemStatus = string.Empty;
+            _bSumQtyXWhs = false;
+            _iInterval = 0;
         }
 
         private void InitializeExportVars()

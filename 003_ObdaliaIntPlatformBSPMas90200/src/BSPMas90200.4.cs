@@ -7,9 +7,7 @@ using System.Linq;
 using System.Management;
 using System.Windows.Forms;
 using System.Xml;
-using Obdalia.Framework.BSP;
 using Obdalia.Int.Platform.BSPPlugin;
-using Obdalia.Int.Pub.Commerce;
 using Obdalia.Int.Pub.Integration;
 using Obdalia.Int.Pub.Log;
 using System.Security.Cryptography;
@@ -761,8 +759,11 @@ namespace Obdalia.Int.Platform.BSPMas90200
                 // With distributed lots, each written item takes one unit from the first lot on
                 // its line that still has units remaining.
                 var firstLot = lotTableForInvoice.AsEnumerable().Where(lot => (lot.Field<int>("RemainingInLot") > 0 && lot.Field<string>("LineKey") == item.Field<string>("LineKey"))).FirstOrDefault<DataRow>();
-                firstLot["RemainingInLot"] = firstLot.Field<int>("RemainingInLot") - 1;
-                xmlWriter.WriteRaw(DataRowToXmlString(firstLot, XML_NODE_LOT));
+                if (firstLot != null)
+                {
+                    firstLot["RemainingInLot"] = firstLot.Field<int>("RemainingInLot") - 1;
+                    xmlWriter.WriteRaw(DataRowToXmlString(firstLot, XML_NODE_LOT));
+                }
                 LogTrace("Writing end of Item in If distributed");
                 xmlWriter.WriteEndElement();
             }

@@ -38,6 +38,7 @@ namespace ProvideX
         private int _pos = -1;
 
         private string _selectedBatch = string.Empty;
+        private readonly string _program;
 
         internal BusinessObject(SY_Session session, ObjectDef def, TableInfo table, TableInfo lines, TableInfo dist, string batchModule, string batchType)
         {
@@ -49,6 +50,7 @@ namespace ProvideX
             _batchModule = batchModule;
             _batchType = batchType;
             _browseIndex = table.PrimaryKey;
+            _program = session.ProgramName;
 
             Method("nSetKeyValue", a => nSetKeyValue(Str(a, 0), a.Length > 1 ? a[1] : null));
             Method("nSetKey", a => a.Length > 0 ? nSetKey(Str(a, 0)) : nSetKey());
@@ -375,11 +377,17 @@ namespace ProvideX
                     }
                     break;
                 case "quantityshipped":
-                    if (scope == FieldScope.Line && t.Name.Equals("SO_InvoiceDetail", StringComparison.OrdinalIgnoreCase) &&
-                        rec.N("QuantityOrdered") > 0 && rec.N("QuantityShipped") > rec.N("QuantityOrdered"))
+                case "quantityordered":
+                    if (scope == FieldScope.Line && t.Name.Equals("SO_InvoiceDetail", StringComparison.OrdinalIgnoreCase))
                     {
-                        message = "The quantity shipped exceeds the quantity ordered.";
-                        return 0;
+                        // Shipping keeps the backorder at ordered - shipped.
+                        rec["QuantityBackordered"] = Math.Max(0m, rec.N("QuantityOrdered") - rec.N("QuantityShipped"));
+                        if (column.Equals("QuantityShipped", StringComparison.OrdinalIgnoreCase) &&
+                            rec.N("QuantityOrdered") > 0 && rec.N("QuantityShipped") > rec.N("QuantityOrdered"))
+                        {
+                            message = "The quantity shipped exceeds the quantity ordered.";
+                            return 0;
+                        }
                     }
                     break;
             }
@@ -941,7 +949,10 @@ namespace ProvideX
         {
             try
             {
-                string no = OpenBatch(_batchModule, _batchType, Str(args, 0), string.Empty, Str(args, 1), Str(args, 2));
+                // Batches opened from shipping data entry are shipping batches (sub-type S).
+                string subType = _program.IndexOf("Shipping", StringComparison.OrdinalIgnoreCase) >= 0 ? "S"
+                               : _program.IndexOf("Invoice", StringComparison.OrdinalIgnoreCase) >= 0 ? "I" : string.Empty;
+                string no = OpenBatch(_batchModule, _batchType, Str(args, 0), subType, Str(args, 1), Str(args, 2));
                 if (args.Length > 0)
                     args[0] = no;
                 _browse = null;

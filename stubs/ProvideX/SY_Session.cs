@@ -44,6 +44,21 @@ namespace ProvideX
         internal string ModuleCode { get { return _module; } }
         internal DateTime SessionDate { get { return _date; } }
 
+        /// <summary>The UI task named by the last nSetProgram (e.g. SO_Shipping_UI).</summary>
+        internal string ProgramName
+        {
+            get
+            {
+                lock (_tasks)
+                {
+                    foreach (KeyValuePair<string, int> kv in _tasks)
+                        if (kv.Value == _program)
+                            return kv.Key;
+                }
+                return string.Empty;
+            }
+        }
+
         /// <summary>Workstation logon: not available here, so 0 and the caller goes on to nSetUser.</summary>
         public int nLogon()
         {
