@@ -115,8 +115,6 @@ _tc_mas_start() {
     export TC_MAS_PATH="$run/MAS90"
     mkdir -p "$TC_MAS_PATH/SOA" || return 1
     printf '%s' "${TC_MAS_VERSION:-Version 4.50}" >"$TC_MAS_PATH/SOA/wkstatus.flp"
-    # the code joins the Windows-style relative path "SOA\wkstatus.flp"; on Linux that is one name
-    printf '%s' "${TC_MAS_VERSION:-Version 4.50}" >"$TC_MAS_PATH/SOA\\wkstatus.flp"
 
     # --- ProvideX.dll (stubs/ProvideX) -----------------------------------------------------------
     local pxproj
