@@ -256,13 +256,16 @@ namespace Obdalia.Int.Platform.BSPMas90200
                         listPacks.Add(xmlOrder);
                     }
 
-                    // Every item is checked before any line is changed.
+                    // Every item is checked before any line is changed. The check keeps its own
+                    // list of the lots seen, so the first real write of each lot still replaces
+                    // the quantity an invoice on file holds.
                     List<string> oItemLotList = new List<string>();
                     if (oSO_Invoice.ErrorCount == 0)
                     {
+                        List<string> oCheckedLotList = new List<string>();
                         foreach (XmlElement xmlPack in listPacks)
                         {
-                            if (!CheckInvoiceLinesQtyShipped(oSO_Invoice, xmlPack, sInvoiceNo, oItemLotList))
+                            if (!CheckInvoiceLinesQtyShipped(oSO_Invoice, xmlPack, sInvoiceNo, oCheckedLotList))
                                 break;
                         }
                     }
