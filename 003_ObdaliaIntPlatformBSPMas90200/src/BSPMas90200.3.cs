@@ -167,9 +167,13 @@ namespace Obdalia.Int.Platform.BSPMas90200 {
                             LogTrace("Current Qty Shipped: " + dCurrentQtyShipped.ToString());
 
                             //2019.02.04
-                            if (!oItemLotList.Contains(sLineKey + sLotSerialNo + sBinNo) && dCurrentQtyShipped > 0) {
+                            // A lot seen for the first time in this document starts from 0; a later
+                            // package of the same lot adds to it.
+                            if (!bOnlyCheckQty && !oItemLotList.Contains(sLineKey + sLotSerialNo + sBinNo)) {
+                                if (dCurrentQtyShipped > 0) {
                                 LogTrace("Resetting Distribution to 0, was: " + dCurrentQtyShipped.ToString());
                                 dCurrentQtyShipped = 0;
+                                }
                                 oItemLotList.Add(sLineKey + sLotSerialNo + sBinNo);
                             }
                             double.TryParse(child[BSP_FIELD_QUANTITYSHIPPED].InnerText, out dQtyShipped);

@@ -151,7 +151,7 @@ namespace Obdalia.Int.Platform.BSPMas90200 {
             // 
             // tcItemsBindingSource
             // 
-            this.tcItemsBindingSource.DataSource = typeof(Obdalia.Int.Platform.BSPMas90200.tcItems);
+            this.tcItemsBindingSource.DataSource = typeof(Obdalia.Int.Platform.BSPMas90200.tcItem);
             // 
             // btnResetRow
             // 

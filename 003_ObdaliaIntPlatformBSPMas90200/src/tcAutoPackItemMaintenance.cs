@@ -40,7 +40,7 @@ namespace Obdalia.Int.Platform.BSPMas90200 {
             _oSY_Session = new tcSY_Session(sMasPath);
             MasFunctions.Login(_oSY_Session, sMasUserLogon, sMasPassword, sMasCompanyCode);
             //set ProvideX database connection - necessary to create MasDocuments
-            if (_oSY_Session.DatabaseType == Mas90200SessionDatabaseType.ProvideX) {
+            if (_oSY_Session.DatabaseType == Mas90200DatabaseType.ProvideX) {
                 _oSY_Session.SetupProvideXConnection(sMasUserLogon, sMasPassword, sMasCompanyCode);
             }
             else {

@@ -63,7 +63,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
           MasFunctions.Login(_oSY_Session, sMasUserLogon, sMasPassword, sMasCompanyCode);
 
           // The SQL Server arguments are used only when the company database is not ProvideX.
-          if (_oSY_Session.DatabaseType == SemDatabaseType.ProvideX)
+          if (_oSY_Session.DatabaseType == Mas90200DatabaseType.ProvideX)
           {
               _oSY_Session.SetupProvideXConnection(sMasUserLogon, sMasPassword, sMasCompanyCode);
           }
