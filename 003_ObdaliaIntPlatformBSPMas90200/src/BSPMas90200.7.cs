@@ -220,6 +220,39 @@ namespace Obdalia.Int.Platform.BSPMas90200
         }
 
         /// <summary>
+        /// Sets one value by its type prefix (s, d: text; i: whole number; r, n: number) through the
+        /// setters of one level of the document (header, line or distribution). A value of the wrong
+        /// form is a document error.
+        /// </summary>
+        private static void SetTypedValue(tcMasDocument oMasDocument, string sType, string sField, string sValue,
+            Action<string, string> setText, Action<string, int> setWholeNumber, Action<string, double> setNumber)
+        {
+            int iValue;
+            double dValue;
+            switch (sType)
+            {
+                case FIELD_TYPE_STRING:
+                    setText(sField, sValue);
+                    break;
+                case FIELD_TYPE_DATE:
+                    setText(sField, ToMasDate(sValue));
+                    break;
+                case FIELD_TYPE_INT:
+                    if (int.TryParse(sValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out iValue))
+                        setWholeNumber(sField, iValue);
+                    else
+                        oMasDocument.AddError(MSG_INVALID_VALUE, sField, sValue);
+                    break;
+                default:
+                    if (TryParseNumber(sValue, out dValue))
+                        setNumber(sField, dValue);
+                    else
+                        oMasDocument.AddError(MSG_INVALID_VALUE, sField, sValue);
+                    break;
+            }
+        }
+
+        /// <summary>
         /// Sets one header field from a prefixed element (s, d: text; i: whole number; r, n:
         /// number). A value of the wrong form is a document error.
         /// </summary>
@@ -233,29 +266,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
             if (!IsKnownField(oMasDocument, sField, listUDFs))
                 return;
 
-            int iValue;
-            double dValue;
-            switch (sType)
-            {
-                case FIELD_TYPE_STRING:
-                    oMasDocument.SetValue(sField, sValue);
-                    break;
-                case FIELD_TYPE_DATE:
-                    oMasDocument.SetValue(sField, ToMasDate(sValue));
-                    break;
-                case FIELD_TYPE_INT:
-                    if (int.TryParse(sValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out iValue))
-                        oMasDocument.SetValue(sField, iValue);
-                    else
-                        oMasDocument.AddError(MSG_INVALID_VALUE, sField, sValue);
-                    break;
-                default:
-                    if (TryParseNumber(sValue, out dValue))
-                        oMasDocument.SetValue(sField, dValue);
-                    else
-                        oMasDocument.AddError(MSG_INVALID_VALUE, sField, sValue);
-                    break;
-            }
+            SetTypedValue(oMasDocument, sType, sField, sValue, oMasDocument.SetValue, oMasDocument.SetValue, oMasDocument.SetValue);
         }
 
         /// <summary>
@@ -290,29 +301,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
             if (!IsKnownField(oMasDocument, sField, listUDFs))
                 return;
 
-            int iValue;
-            double dValue;
-            switch (sType)
-            {
-                case FIELD_TYPE_STRING:
-                    oMasDocument.SetLineValue(sField, sValue);
-                    break;
-                case FIELD_TYPE_DATE:
-                    oMasDocument.SetLineValue(sField, ToMasDate(sValue));
-                    break;
-                case FIELD_TYPE_INT:
-                    if (int.TryParse(sValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out iValue))
-                        oMasDocument.SetLineValue(sField, iValue);
-                    else
-                        oMasDocument.AddError(MSG_INVALID_VALUE, sField, sValue);
-                    break;
-                default:
-                    if (TryParseNumber(sValue, out dValue))
-                        oMasDocument.SetLineValue(sField, dValue);
-                    else
-                        oMasDocument.AddError(MSG_INVALID_VALUE, sField, sValue);
-                    break;
-            }
+            SetTypedValue(oMasDocument, sType, sField, sValue, oMasDocument.SetLineValue, oMasDocument.SetLineValue, oMasDocument.SetLineValue);
         }
 
         /// <summary>
@@ -328,29 +317,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
             if (!IsKnownField(oMasDocument, sField, listUDFs))
                 return;
 
-            int iValue;
-            double dValue;
-            switch (sType)
-            {
-                case FIELD_TYPE_STRING:
-                    oMasDocument.SetDistributionValue(sField, sValue);
-                    break;
-                case FIELD_TYPE_DATE:
-                    oMasDocument.SetDistributionValue(sField, ToMasDate(sValue));
-                    break;
-                case FIELD_TYPE_INT:
-                    if (int.TryParse(sValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out iValue))
-                        oMasDocument.SetDistributionValue(sField, iValue);
-                    else
-                        oMasDocument.AddError(MSG_INVALID_VALUE, sField, sValue);
-                    break;
-                default:
-                    if (TryParseNumber(sValue, out dValue))
-                        oMasDocument.SetDistributionValue(sField, dValue);
-                    else
-                        oMasDocument.AddError(MSG_INVALID_VALUE, sField, sValue);
-                    break;
-            }
+            SetTypedValue(oMasDocument, sType, sField, sValue, oMasDocument.SetDistributionValue, oMasDocument.SetDistributionValue, oMasDocument.SetDistributionValue);
         }
 
         /// <summary>
