@@ -165,30 +165,22 @@ namespace Obdalia.Int.Platform.BSPMas90200
             switch (sCrit)
             {
                 case MATCHCRITERIA_STARTSWITH:
-                    return string.IsNullOrEmpty(sValue) ? string.Empty : string.Format("{0} LIKE '{1}%'", sField, EscapeLikeValue(sValue));
+                    return string.IsNullOrEmpty(sValue) ? string.Empty : string.Format("{0} LIKE '{1}%'", sField, EscapeSqlValue(sValue));
                 case MATCHCRITERIA_CONTAINS:
-                    return string.IsNullOrEmpty(sValue) ? string.Empty : string.Format("{0} LIKE '%{1}%'", sField, EscapeLikeValue(sValue));
+                    return string.IsNullOrEmpty(sValue) ? string.Empty : string.Format("{0} LIKE '%{1}%'", sField, EscapeSqlValue(sValue));
                 case MATCHCRITERIA_ENDSWITH:
-                    return string.IsNullOrEmpty(sValue) ? string.Empty : string.Format("{0} LIKE '%{1}'", sField, EscapeLikeValue(sValue));
+                    return string.IsNullOrEmpty(sValue) ? string.Empty : string.Format("{0} LIKE '%{1}'", sField, EscapeSqlValue(sValue));
                 case MATCHCRITERIA_RANGE:
                     List<string> listRange = new List<string>();
                     if (!string.IsNullOrEmpty(sRangeFrom))
-                        listRange.Add(string.Format("{0} >= '{1}'", sField, sRangeFrom.Replace("'", "''")));
+                        listRange.Add(string.Format("{0} >= '{1}'", sField, EscapeSqlValue(sRangeFrom)));
                     if (!string.IsNullOrEmpty(sRangeTo))
-                        listRange.Add(string.Format("{0} <= '{1}'", sField, sRangeTo.Replace("'", "''")));
+                        listRange.Add(string.Format("{0} <= '{1}'", sField, EscapeSqlValue(sRangeTo)));
                     return listRange.Count == 0 ? string.Empty : "(" + string.Join(" AND ", listRange) + ")";
                 default:
                     // MATCHCRITERIA_NONE and anything unknown add no filter.
                     return string.Empty;
             }
-        }
-
-        /// <summary>
-        /// Quotes a LIKE operand by doubling single quotes, as the given SQL does.
-        /// </summary>
-        private static string EscapeLikeValue(string sValue)
-        {
-            return sValue.Replace("'", "''");
         }
 
         /// <summary>
@@ -208,7 +200,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
                 case ITEMTYPE_DISCONTINUED_DISPLAY:
                     return ITEMTYPE_DISCONTINUED_VALUE;
                 default:
-                    return (sProductType ?? string.Empty).Replace("'", "''");
+                    return EscapeSqlValue(sProductType ?? string.Empty);
             }
         }
 
