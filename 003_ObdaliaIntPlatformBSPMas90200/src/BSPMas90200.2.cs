@@ -738,11 +738,6 @@ namespace Obdalia.Int.Platform.BSPMas90200
             _sShipAddressCriteria = string.Empty;
             _sShipAddressValue = string.Empty;
             _sShipVia = string.Empty;
-
-            // Inventory report filters
-            _sWarehouses = _sProductLines = _sProductTypes = _sInventoryType = _sItemStatus = string.Empty;
-            _bSumQtyXWhs = false;
-            _iInterval = 0;
         }
 
         private void InitializeExportVars()
@@ -882,6 +877,10 @@ namespace Obdalia.Int.Platform.BSPMas90200
                     cTxnKeyFormat = "'POAINV-' + InvoiceNo{0}";
                     cInvoiceTable = "SO_InvoiceHeader";
                     break;
+                case DOCUMENTTYPE_ASN:
+                    cTxnKeyFormat = "'ASN-' + InvoiceNo{0}";
+                    cInvoiceTable = "SO_InvoiceHeader";
+                    break;
                 case DOCUMENTTYPE_POSTED_INVOICE:
                     cTxnKeyFormat = "'PI-' + InvoiceNo{0}";
                     cTxnAmountSql = "((TaxableSalesAmt + NonTaxableSalesAmt + SalesTaxAmt + FreightAmt) - DiscountAmt)";
@@ -951,6 +950,12 @@ namespace Obdalia.Int.Platform.BSPMas90200
                 }
             }
 
+            if (sInvoiceType == DOCUMENTTYPE_ASN)
+            {
+                AddShipStatusCriteria(ref strSql);
+                Add_UDF_TC_EDI_DISABLE(ref strSql, cInvoiceTable);
+            }
+
             LogTrace(string.Format(XML_SQL_STRING, strSql));
 
             return strSql;
@@ -1000,10 +1005,10 @@ namespace Obdalia.Int.Platform.BSPMas90200
             return inClause.ToString();
         }
 
-        private string GetTransactionListPurchaseOrderSql()
+        private string GetTransactionListPurchaseOrderSql(string sKeyPrefix = TXNKEY_PREFIX_PURCHASE_ORDER)
         {
             string strSql =
-                "SELECT OrderType AS 'TransactionType', 'PO-' + PurchaseOrderNo AS 'TransactionKey', PurchaseOrderNo AS 'TransactionID', " +
+                "SELECT OrderType AS 'TransactionType', '" + sKeyPrefix + "' + PurchaseOrderNo AS 'TransactionKey', PurchaseOrderNo AS 'TransactionID', " +
                 "PurchaseOrderDate AS 'TransactionDate', (TaxableAmt + NonTaxableAmt + SalesTaxAmt + FreightAmt) AS 'TransactionAmount', " +
                 "APDivisionNo + '-' + VendorNo AS 'CustomerName' " +
                 "{0} " +
@@ -1061,6 +1066,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
                     strSql += " AND OrderStatus <> 'X'";
                     break;
             }
+            if (sKeyPrefix == TXNKEY_PREFIX_POA) AddPOAckStatusCriteria(ref strSql);
 
             switch (_sOrderType)
             {

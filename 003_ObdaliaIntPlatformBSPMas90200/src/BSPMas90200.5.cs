@@ -27,6 +27,13 @@ namespace Obdalia.Int.Platform.BSPMas90200
         private const string ITEMSTATUS_ACTIVE = "ACTIVE";
         private const string ITEMSTATUS_INACTIVE = "INACTIVE";
         private const string ALL_WAREHOUSES = "ALL";
+        private const string SHIPSTATUS_SHIPPED = "SHIPPED";
+        private const string SHIPSTATUS_NOT_SHIPPED = "NOTSHIPPED";
+
+        private static readonly Dictionary<string, string> PO_ACK_ORDER_STATUS = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "NEW", "N" }, { "OPEN", "O" }, { "BACKORDERED", "B" }, { "CHANGE", "C" }
+        };
 
         /// <summary>
         /// Owner document of the Status nodes kept in _ResponseStatusList.
@@ -312,12 +319,64 @@ namespace Obdalia.Int.Platform.BSPMas90200
         }
 
         /// <summary>
-        /// Leaves out purchase orders whose UDF_TC_EDI_DISABLE is 'Y', when that UDF exists.
+        /// Leaves out the documents of sTable (purchase orders unless named) whose
+        /// UDF_TC_EDI_DISABLE is 'Y', when that UDF exists.
         /// </summary>
-        private void Add_UDF_TC_EDI_DISABLE(ref string sSql)
+        private void Add_UDF_TC_EDI_DISABLE(ref string sSql, string sTable = "PO_PurchaseOrderHeader")
         {
-            if (_oSY_Session.RunSql("SELECT TOP 1 * FROM PO_PurchaseOrderHeader").Columns.Contains("UDF_TC_EDI_DISABLE"))
+            if (_oSY_Session.RunSql("SELECT TOP 1 * FROM " + sTable).Columns.Contains("UDF_TC_EDI_DISABLE"))
                 sSql += " AND (UDF_TC_EDI_DISABLE IS NULL OR UDF_TC_EDI_DISABLE <> 'Y')";
+        }
+
+        /// <summary>
+        /// ShipStatus of the ASN list: Shipped keeps the shipments that have a tracking number
+        /// (SO_InvoiceTracking), Not Shipped those that have none; any other value adds no filter.
+        /// </summary>
+        private void AddShipStatusCriteria(ref string sSql)
+        {
+            const string SQL_TRACKED_SHIPMENTS = "SELECT InvoiceNo FROM SO_InvoiceTracking WHERE TrackingID <> ''";
+            if (_sShipStatus == SHIPSTATUS_SHIPPED)
+                sSql += " AND InvoiceNo IN (" + SQL_TRACKED_SHIPMENTS + ")";
+            else if (_sShipStatus == SHIPSTATUS_NOT_SHIPPED)
+                sSql += " AND InvoiceNo NOT IN (" + SQL_TRACKED_SHIPMENTS + ")";
+        }
+
+        /// <summary>
+        /// POAckStatus of the acknowledgement list, named as the purchase order statuses of
+        /// DocumentStatus (New, Open, Back Ordered, Change); any other value adds no filter.
+        /// </summary>
+        private void AddPOAckStatusCriteria(ref string sSql)
+        {
+            string sOrderStatus;
+            if (PO_ACK_ORDER_STATUS.TryGetValue((_sPOAckStatus ?? string.Empty).Replace(" ", string.Empty), out sOrderStatus))
+                sSql += " AND OrderStatus = '" + sOrderStatus + "'";
+        }
+
+        /// <summary>
+        /// Sales orders (keys SO-), with bBackOrders only the back orders (OrderType B).
+        /// ImportEDIPOsOnly keeps the orders that came in through EDI: those that carry the
+        /// customer's PO number, which the export writes on every order it creates.
+        /// </summary>
+        private string GetTransactionListSalesOrderSql(bool bBackOrders)
+        {
+            string strSql =
+                "SELECT OrderType AS 'TransactionType', 'SO-' + SalesOrderNo AS 'TransactionKey', SalesOrderNo AS 'TransactionID', " +
+                "OrderDate AS 'TransactionDate', ((TaxableAmt + NonTaxableAmt + SalesTaxAmt + FreightAmt) - DiscountAmt) AS 'TransactionAmount', " +
+                "ARDivisionNo + '-' + CustomerNo AS 'CustomerName' " +
+                "FROM SO_SalesOrderHeader WHERE 1=1";
+
+            AddDocumentDateRangeCriteria(ref strSql, "AND", "OrderDate");
+            AddDocumentNumberRangeCriteria(ref strSql, "AND", "SalesOrderNo");
+            AddCustomerNameCriteria(ref strSql, "AND", "CustomerNo");
+            AddDivisionNoCriteria(ref strSql, "AND", "ARDivisionNo");
+            Add_UDF_TC_EDI_DISABLE(ref strSql, "SO_SalesOrderHeader");
+
+            if (bBackOrders) strSql += " AND OrderType = 'B'";
+            bool bEDIPOsOnly;
+            if (bool.TryParse(_sImportEDIPOsOnly, out bEDIPOsOnly) && bEDIPOsOnly) strSql += " AND CustomerPONo <> ''";
+
+            LogTrace(string.Format(XML_SQL_STRING, strSql));
+            return strSql;
         }
 
         #endregion SQL criteria
@@ -350,23 +409,32 @@ namespace Obdalia.Int.Platform.BSPMas90200
 
         /// <summary>
         /// Writes ResponseData/DocumentElement with one Transaction per document of _sDocumentType
-        /// (RemoveDocumentElement turns DocumentElement into Transactions). Only the types with a
-        /// SQL builder list anything: invoices, posted invoices, PO acknowledgement invoices and
-        /// purchase orders; ALL lists all of them.
+        /// (RemoveDocumentElement turns DocumentElement into Transactions). ALL lists each document
+        /// once: invoices, posted invoices, purchase orders and sales orders; the other views of
+        /// the same rows (back orders, POAINV-, ASN-, POA-) are listed when asked for by their type.
         /// </summary>
         private void WriteTransactionListResponseData(XmlWriter xmlWriter)
         {
             List<string> listSql = new List<string>();
             string sDocumentType = string.IsNullOrEmpty(_sDocumentType) ? DOCUMENTTYPE_ALL : _sDocumentType;
+            bool bAll = sDocumentType == DOCUMENTTYPE_ALL;
 
-            if (sDocumentType == DOCUMENTTYPE_ALL || sDocumentType == DOCUMENTTYPE_INVOICE)
+            if (bAll || sDocumentType == DOCUMENTTYPE_INVOICE)
                 listSql.Add(GetTransactionListInvoiceSql(DOCUMENTTYPE_INVOICE));
-            if (sDocumentType == DOCUMENTTYPE_ALL || sDocumentType == DOCUMENTTYPE_POSTED_INVOICE)
+            if (bAll || sDocumentType == DOCUMENTTYPE_POSTED_INVOICE)
                 listSql.Add(GetTransactionListInvoiceSql(DOCUMENTTYPE_POSTED_INVOICE));
-            if (sDocumentType == DOCUMENTTYPE_ALL || sDocumentType == DOCUMENTTYPE_PURCHASEORDER_ACKNOWLEDGMENT_INV)
+            if (sDocumentType == DOCUMENTTYPE_PURCHASEORDER_ACKNOWLEDGMENT_INV)
                 listSql.Add(GetTransactionListInvoiceSql(DOCUMENTTYPE_PURCHASEORDER_ACKNOWLEDGMENT_INV));
-            if (sDocumentType == DOCUMENTTYPE_ALL || sDocumentType == DOCUMENTTYPE_PURCHASEORDER)
+            if (bAll || sDocumentType == DOCUMENTTYPE_PURCHASEORDER)
                 listSql.Add(GetTransactionListPurchaseOrderSql());
+            if (bAll || sDocumentType == DOCUMENTTYPE_SALESORDER)
+                listSql.Add(GetTransactionListSalesOrderSql(false));
+            if (sDocumentType == DOCUMENTTYPE_BACKORDER)
+                listSql.Add(GetTransactionListSalesOrderSql(true));
+            if (sDocumentType == DOCUMENTTYPE_ASN)
+                listSql.Add(GetTransactionListInvoiceSql(DOCUMENTTYPE_ASN));
+            if (sDocumentType == DOCUMENTTYPE_PURCHASEORDER_ACKNOWLEDGEMENT)
+                listSql.Add(GetTransactionListPurchaseOrderSql(TXNKEY_PREFIX_POA));
 
             if (listSql.Count == 0)
                 LogTrace(string.Format("GetTransactionList() no transaction list for document type {0}", sDocumentType));
@@ -379,21 +447,87 @@ namespace Obdalia.Int.Platform.BSPMas90200
             foreach (string sSql in listSql)
             {
                 DataTable dtTransactions = _oSY_Session.RunSql(sSql);
+                foreach (DataRow row in dtTransactions.AsEnumerable().ToList())
+                {
+                    string sTransactionID = FormatValue(row[XML_TRANSACTION_ID]);
+                    if ((oRange != null && !oRange.IncludeInResults(sTransactionID)) ||
+                        (sDocumentType == DOCUMENTTYPE_PURCHASEORDER_ACKNOWLEDGEMENT && !IsPOAckAllowed(sTransactionID)))
+                        dtTransactions.Rows.Remove(row);
+                }
+
+                if (sDocumentType == DOCUMENTTYPE_ASN)
+                {
+                    WriteAsnTransactions(xmlWriter, dtTransactions);
+                    continue;
+                }
                 foreach (DataRow row in dtTransactions.Rows)
                 {
-                    if (oRange != null && !oRange.IncludeInResults(FormatValue(row[XML_TRANSACTION_ID])))
-                        continue;
-
-                    xmlWriter.WriteStartElement(XML_TRANSACTION);
-                    foreach (DataColumn column in dtTransactions.Columns)
-                    {
-                        WriteDataColumn(xmlWriter, row, column);
-                    }
-                    xmlWriter.WriteEndElement();
+                    WriteTransactionRow(xmlWriter, row);
                 }
             }
             xmlWriter.WriteEndElement();
             xmlWriter.WriteEndElement();
+        }
+
+        private void WriteTransactionRow(XmlWriter xmlWriter, DataRow row)
+        {
+            xmlWriter.WriteStartElement(XML_TRANSACTION);
+            foreach (DataColumn column in row.Table.Columns)
+            {
+                WriteDataColumn(xmlWriter, row, column);
+            }
+            xmlWriter.WriteEndElement();
+        }
+
+        /// <summary>
+        /// The shipments of the ASN list, kept to the ShipDate, ShipVia and ShipAddr filters as
+        /// FilterPackAndShipRows applies them on import. Shipments that share an ASN by their
+        /// consolidation (AsnGrouping, as WriteImportShipments groups them) are held in
+        /// _xmlConsolidatedTransactions and listed once: the first shipment's transaction with
+        /// the TransactionKey of each other shipment of that ASN added, so the whole ASN imports.
+        /// </summary>
+        private void WriteAsnTransactions(XmlWriter xmlWriter, DataTable dtTransactions)
+        {
+            List<ImportKey> listKeys = GetImportKeys(dtTransactions.AsEnumerable().Select(row => GetDocumentNumberSegment(FormatValue(row[XML_TRANSACTION_KEY]))).ToList());
+            if (listKeys.Count == 0) return;
+            DataTable dtHeaders = ReadShipmentHeaders(listKeys);
+            FilterPackAndShipRows(dtHeaders, "ShipDate");
+
+            Dictionary<string, XmlNode> dicAsnByKey = new Dictionary<string, XmlNode>();
+            foreach (DataRow row in dtTransactions.Rows)
+            {
+                string sTransactionKey = FormatValue(row[XML_TRANSACTION_KEY]);
+                ImportKey oKey = GetImportKeys(new List<string> { GetDocumentNumberSegment(sTransactionKey) })[0];
+                DataRow rowHeader = MatchKeyRows(dtHeaders, "InvoiceNo", oKey).FirstOrDefault();
+                if (rowHeader == null) continue;
+
+                string sAsnKey = ToAsnGrouping(rowHeader).ConsolidationKey;
+                XmlNode xmlAsn;
+                if (sAsnKey == string.Empty)
+                {
+                    WriteTransactionRow(xmlWriter, row);
+                }
+                else if (dicAsnByKey.TryGetValue(sAsnKey, out xmlAsn))
+                {
+                    XmlElement xmlKey = xmlAsn.OwnerDocument.CreateElement(XML_TRANSACTION_KEY);
+                    xmlKey.InnerText = sTransactionKey;
+                    xmlAsn.InsertAfter(xmlKey, xmlAsn.SelectNodes(XML_TRANSACTION_KEY).Cast<XmlNode>().Last());
+                }
+                else
+                {
+                    XmlDocument xmlDoc = new XmlDocument();
+                    using (XmlWriter xmlNodeWriter = xmlDoc.CreateNavigator().AppendChild())
+                    {
+                        WriteTransactionRow(xmlNodeWriter, row);
+                    }
+                    dicAsnByKey.Add(sAsnKey, xmlDoc.DocumentElement);
+                    _xmlConsolidatedTransactions.Add(xmlDoc.DocumentElement);
+                }
+            }
+            foreach (XmlNode xmlAsn in _xmlConsolidatedTransactions)
+            {
+                xmlAsn.WriteTo(xmlWriter);
+            }
         }
 
         #endregion transaction list

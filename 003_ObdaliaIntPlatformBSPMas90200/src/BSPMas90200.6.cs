@@ -188,12 +188,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
             List<ImportKey> listKeys = GetImportKeys(listTxnIds);
             if (listKeys.Count == 0) return;
 
-            DataTable dtHeaders = RunImportSql("SO_InvoiceHeader", "InvoiceNo", listKeys.Select(k => k.Number).ToList());
-            foreach (string sUdf in ASN_HEADER_UDFS)
-            {
-                if (!dtHeaders.Columns.Contains(sUdf)) dtHeaders.Columns.Add(sUdf, typeof(string));
-                ConvertDataTableColumnFieldValues(dtHeaders, sUdf, (DBNull.Value, string.Empty));
-            }
+            DataTable dtHeaders = ReadShipmentHeaders(listKeys);
             DataTable dtUnfiltered = dtHeaders.Copy();
             if (IsPackAndShipMode())
             {
@@ -224,10 +219,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
 
                 foreach (DataRow rowHeader in listHeaders)
                 {
-                    AsnGrouping oShipment = new AsnGrouping(rowHeader);
-                    oShipment.AsnType = oShipment.AsnType.Trim();
-                    oShipment.AsnConsolidation = oShipment.AsnConsolidation.Trim().ToUpperInvariant();
-                    oShipment.DCCode = oShipment.DCCode.Trim();
+                    AsnGrouping oShipment = ToAsnGrouping(rowHeader);
 
                     string sOrdering = GetAsnOrdering(oShipment.AsnType);
                     if (sOrdering == string.Empty && IsPackAndShipMode())
@@ -410,6 +402,30 @@ namespace Obdalia.Int.Platform.BSPMas90200
                 xmlWriter.WriteEndElement();
                 xmlWriter.WriteEndElement();
             }
+        }
+
+        /// <summary>
+        /// The SO_InvoiceHeader rows of the shipments, with the ASN UDFs as text ("" where Sage 100
+        /// has none).
+        /// </summary>
+        private DataTable ReadShipmentHeaders(List<ImportKey> listKeys)
+        {
+            DataTable dtHeaders = RunImportSql("SO_InvoiceHeader", "InvoiceNo", listKeys.Select(k => k.Number).ToList());
+            foreach (string sUdf in ASN_HEADER_UDFS)
+            {
+                if (!dtHeaders.Columns.Contains(sUdf)) dtHeaders.Columns.Add(sUdf, typeof(string));
+                ConvertDataTableColumnFieldValues(dtHeaders, sUdf, (DBNull.Value, string.Empty));
+            }
+            return dtHeaders;
+        }
+
+        private static AsnGrouping ToAsnGrouping(DataRow rowHeader)
+        {
+            AsnGrouping oShipment = new AsnGrouping(rowHeader);
+            oShipment.AsnType = oShipment.AsnType.Trim();
+            oShipment.AsnConsolidation = oShipment.AsnConsolidation.Trim().ToUpperInvariant();
+            oShipment.DCCode = oShipment.DCCode.Trim();
+            return oShipment;
         }
 
         /// <summary>

@@ -159,6 +159,7 @@ namespace Obdalia.Tests
                 "CustomerNo", sCust, "TaxableSalesAmt", 200m, "SalesTaxAmt", 16m, "FreightAmt", 10m);
             Row("PO_PurchaseOrderHeader", "PurchaseOrderNo", "P" + sNo, "PurchaseOrderDate", new DateTime(2024, 6, 1), "OrderType", "S", "OrderStatus", "O",
                 "APDivisionNo", "02", "VendorNo", sCust, "TaxableAmt", 300m, "SalesTaxAmt", 24m, "FreightAmt", 12m, "UDF_TC_REVISION_NO", "3");
+            Row("SO_SalesOrderHeader", "SalesOrderNo", "S" + sNo, "OrderDate", new DateTime(2024, 3, 1), "ARDivisionNo", "01", "CustomerNo", sCust);
 
             XmlNode xmlRequest = Req(P("DocumentType", "ALL"), P("MatchName.Criteria", "Starts With"), P("MatchName.Value", sCust));
             XmlNode xmlResponse = Connected(xmlRequest).GetTransactionList(xmlRequest);
@@ -166,7 +167,8 @@ namespace Obdalia.Tests
             Assert.Equal("TcBspFrameworkResponse", xmlResponse.Name);
             Assert.Equal("Xml", xmlResponse.SelectSingleNode("ResponseData/@Mode").Value);
             List<XmlNode> transactions = xmlResponse.SelectNodes("ResponseData/Transactions/Transaction").Cast<XmlNode>().ToList();
-            Assert.Equal(new[] { "IN-I" + sNo, "PI-H" + sNo, "PO-P" + sNo, "POAINV-I" + sNo }, transactions.Select(Key).OrderBy(s => s, StringComparer.Ordinal));
+            // Each document once: not the invoice again as POAINV- or ASN-, nor the order as POA-.
+            Assert.Equal(new[] { "IN-I" + sNo, "PI-H" + sNo, "PO-P" + sNo, "SO-S" + sNo }, transactions.Select(Key).OrderBy(s => s, StringComparer.Ordinal));
 
             XmlNode xmlInvoice = transactions.Single(t => Key(t) == "IN-I" + sNo);
             Assert.Equal(130m, decimal.Parse(xmlInvoice.SelectSingleNode("TransactionAmount").InnerText, System.Globalization.CultureInfo.InvariantCulture));
@@ -213,7 +215,90 @@ namespace Obdalia.Tests
                 P("DocumentDate.StartDate", "2024-03-01"), P("DocumentDate.EndDate", "2024-02-01"))));
             Assert.Contains(_log, e => e.eventType == TraceEventType.Critical && ((Exception)e.args[0]).Message.Contains("greater than the end date"));
             // A document type without a list gives none.
-            Assert.Empty(oPlugin.GetTransactionList(Req(P("DocumentType", "Sales Order"), sMatch)).SelectNodes("//Transaction"));
+            Assert.Empty(oPlugin.GetTransactionList(Req(P("DocumentType", "Receipt of Goods"), sMatch)).SelectNodes("//Transaction"));
+        }
+
+        /// <summary>
+        /// Every TransactionKey of the list, one string per Transaction (a consolidated ASN joins its keys with a space).
+        /// </summary>
+        private List<string> ListKeys(BSPBasePlugin oPlugin, params string[] sParameters)
+        {
+            return oPlugin.GetTransactionList(Req(sParameters)).SelectNodes("//Transaction").Cast<XmlNode>()
+                .Select(t => string.Join(" ", t.SelectNodes("TransactionKey").Cast<XmlNode>().Select(k => k.InnerText))).OrderBy(s => s, StringComparer.Ordinal).ToList();
+        }
+
+        private XmlNode Import(BSPBasePlugin oPlugin, IEnumerable<string> sKeys)
+        {
+            string sKeyParameter = "<Parameter Type=\"String\" Name=\"TransactionKey\">" +
+                string.Concat(sKeys.SelectMany(k => k.Split(' ')).Select(k => "<Value>" + k + "</Value>")) + "</Parameter>";
+            return oPlugin.ImportTransactions(Req(sKeyParameter));
+        }
+
+        private static List<string> Sorted(XmlNode xmlNode, string sXPath)
+        {
+            return xmlNode.SelectNodes(sXPath).Cast<XmlNode>().Select(n => n.InnerText).OrderBy(s => s, StringComparer.Ordinal).ToList();
+        }
+
+        private const string IMPORTED_KEYS = "ResponseData/Transactions/Transaction/TransactionKey";
+
+        [Fact]
+        public void GetTransactionList_SalesOrdersAndBackOrders_EdiOrdersOnly_KeysImport()
+        {
+            string sCust = UniqueCode(6);
+            string sNo = UniqueCode(6);
+            Row("SO_SalesOrderHeader", "SalesOrderNo", "B" + sNo, "OrderType", "B", "ARDivisionNo", "01", "CustomerNo", sCust, "CustomerPONo", "EDI-1");
+            Row("SO_SalesOrderHeader", "SalesOrderNo", "E" + sNo, "OrderType", "S", "ARDivisionNo", "01", "CustomerNo", sCust, "CustomerPONo", "EDI-2");
+            Row("SO_SalesOrderHeader", "SalesOrderNo", "M" + sNo, "OrderType", "S", "ARDivisionNo", "01", "CustomerNo", sCust);
+            string sMatch = P("MatchName.Criteria", "Starts With") + P("MatchName.Value", sCust);
+            BSPBasePlugin oPlugin = Connected(Req(sMatch));
+
+            List<string> listOrders = ListKeys(oPlugin, P("DocumentType", "Sales Order"), sMatch);
+            Assert.Equal(new[] { "SO-B" + sNo, "SO-E" + sNo, "SO-M" + sNo }, listOrders);
+            Assert.Equal(new[] { "SO-B" + sNo }, ListKeys(oPlugin, P("DocumentType", "SalesOrder-BackOrder"), sMatch));
+            Assert.Equal(new[] { "SO-B" + sNo, "SO-E" + sNo }, ListKeys(oPlugin, P("DocumentType", "Sales Order"), P("ImportEDIPOsOnly", "true"), sMatch));
+            Assert.Equal(listOrders, Sorted(Import(oPlugin, listOrders), IMPORTED_KEYS));
+        }
+
+        [Fact]
+        public void GetTransactionList_AdvanceShipNotices_ConsolidatedOnce_ShipStatus_KeysImport()
+        {
+            string sCust = UniqueCode(6);
+            string sNo = UniqueCode(6);
+            foreach (string sShipment in new[] { "A", "B", "C" })
+            {
+                bool bConsolidated = sShipment != "A";
+                Row("SO_InvoiceHeader", "InvoiceNo", sShipment + sNo, "ARDivisionNo", "01", "CustomerNo", sCust, "UDF_TC_ASN_TYPE", "No Pack",
+                    "UDF_TC_ASN_CONSOLIDATION", bConsolidated ? "DC" : "", "UDF_TC_DC_CODE", bConsolidated ? "D" + sNo : "");
+            }
+            Row("SO_InvoiceTracking", "InvoiceNo", "A" + sNo, "PackageNo", "0001", "TrackingID", "1Z" + sNo);
+            string sMatch = P("MatchName.Criteria", "Starts With") + P("MatchName.Value", sCust);
+            BSPBasePlugin oPlugin = Connected(Req(sMatch));
+
+            // B and C share one ASN by their DC consolidation: listed once, with both keys.
+            List<string> listAsns = ListKeys(oPlugin, P("DocumentType", "Advance Ship Notice"), sMatch);
+            Assert.Equal(new[] { "ASN-A" + sNo, "ASN-B" + sNo + " ASN-C" + sNo }, listAsns);
+            Assert.Equal(new[] { "ASN-A" + sNo }, ListKeys(oPlugin, P("DocumentType", "Advance Ship Notice"), P("ShipStatus", "Shipped"), sMatch));
+            XmlNode xmlImport = Import(oPlugin, listAsns);
+            Assert.Equal(new[] { "ASN-A" + sNo, "ASN-B" + sNo }, Sorted(xmlImport, IMPORTED_KEYS));
+            Assert.Equal(new[] { "B" + sNo, "C" + sNo }, Sorted(xmlImport, "//Transaction[TransactionKey='ASN-B" + sNo + "']/Shipment/Order/InvoiceNo"));
+        }
+
+        [Fact]
+        public void GetTransactionList_PurchaseOrderAcknowledgements_NotReceived_POAckStatus_KeysImport()
+        {
+            string sVendor = UniqueCode(6);
+            string sNo = UniqueCode(6);
+            Row("PO_PurchaseOrderHeader", "PurchaseOrderNo", "N" + sNo, "OrderStatus", "N", "APDivisionNo", "01", "VendorNo", sVendor);
+            Row("PO_PurchaseOrderHeader", "PurchaseOrderNo", "O" + sNo, "OrderStatus", "O", "APDivisionNo", "01", "VendorNo", sVendor);
+            Row("PO_PurchaseOrderHeader", "PurchaseOrderNo", "R" + sNo, "OrderStatus", "O", "APDivisionNo", "01", "VendorNo", sVendor, "LastReceiptNo", "R00001");
+            string sMatch = P("MatchName.Criteria", "Starts With") + P("MatchName.Value", sVendor);
+            BSPBasePlugin oPlugin = Connected(Req(sMatch));
+
+            // A received order can not be acknowledged any more.
+            List<string> listAcks = ListKeys(oPlugin, P("DocumentType", "Purchase Order Acknowledgement"), sMatch);
+            Assert.Equal(new[] { "POA-N" + sNo, "POA-O" + sNo }, listAcks);
+            Assert.Equal(listAcks, Sorted(Import(oPlugin, listAcks), IMPORTED_KEYS));
+            Assert.Equal(new[] { "POA-O" + sNo }, ListKeys(oPlugin, P("DocumentType", "Purchase Order Acknowledgement"), P("POAckStatus", "Open"), sMatch));
         }
 
         private string SetUpInventory(out string sWarehouse1, out string sWarehouse2, out string sLine)
@@ -263,7 +348,8 @@ namespace Obdalia.Tests
             XmlNode xmlSum = xmlResponse.SelectSingleNode("ResponseData/Catalog/Item[ItemCode='" + sPrefix + "1']/Warehouse");
             Assert.Equal(140m, Qty(xmlSum, "QuantityOnHand"));
             Assert.Single(xmlResponse.SelectNodes("ResponseData/Catalog/Item[ItemCode='" + sPrefix + "1']/Warehouse").Cast<XmlNode>());
-            xmlResponse = oPlugin.GetTransactionList(Req(P("ProcessingMode", "Inventory Report"), P("Warehouse", sWhs2), P("ProductLine", sLine)));
+            xmlResponse = oPlugin.GetTransactionList(Req(P("ProcessingMode", "Inventory Report"), P("Warehouse", sWhs2), P("ProductLine", sLine),
+                P("ProductType", "All"), P("SumQuantitiesAcrossWarehouses", "false")));
             Assert.Equal(new[] { sPrefix + "1", sPrefix + "2" }, Values(xmlResponse, "ResponseData/Catalog/Item", "ItemCode"));
         }
 

@@ -41,3 +41,12 @@ REPLACE INTO PO_PurchaseOrderHeader (PurchaseOrderNo, PurchaseOrderDate, OrderTy
   ('0000201', '2024-06-01', 'S', 'O', '01', 'AVEND', 300.00, 0.00, 24.00, 12.00, '1'),
   ('0000202', '2024-06-02', 'S', 'N', '02', 'BVEND', 80.00, 0.00, 0.00, 0.00, ''),
   ('0000203', '2023-12-20', 'S', 'O', '01', 'AVEND', 10.00, 0.00, 0.00, 0.00, '');
+REPLACE INTO SO_SalesOrderHeader (SalesOrderNo, OrderDate, OrderType, ARDivisionNo, CustomerNo, CustomerPONo, TaxableAmt) VALUES
+  ('0000301', '2024-05-01', 'S', '01', 'ABC', 'P300', 120.00),
+  ('0000302', '2024-05-03', 'B', '01', 'ABC', 'P301', 40.00),
+  ('0000303', '2024-05-04', 'S', '01', 'ACME', '', 15.00);
+REPLACE INTO SO_InvoiceHeader (InvoiceNo, InvoiceType, InvoiceDate, ARDivisionNo, CustomerNo, OrderStatus, CustomerPONo, ShipVia, ShipDate, UDF_TC_ASN_TYPE, UDF_TC_ASN_CONSOLIDATION, UDF_TC_DC_CODE, TaxableAmt) VALUES
+  ('0000103', 'IN', '2024-05-10', '02', 'BIGBOX', 'N', 'B500', 'UPS', '2024-05-10', 'No Pack', 'DC', 'DC1', 60.00),
+  ('0000104', 'IN', '2024-05-10', '02', 'BIGBOX', 'N', 'B501', 'UPS', '2024-05-10', 'No Pack', 'DC', 'DC1', 30.00),
+  ('0000105', 'IN', '2024-05-11', '02', 'BIGBOX', 'N', 'B502', 'UPS', '2024-05-11', 'Standard', '', '', 45.00);
+REPLACE INTO SO_InvoiceTracking (InvoiceNo, PackageNo, TrackingID) VALUES ('0000105', '0001', '1Z0000105');
