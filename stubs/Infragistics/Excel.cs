@@ -20,11 +20,7 @@ namespace Infragistics.Excel
     public enum FontUnderlineStyle
     {
         Default = 0,
-        None = 1,
-        Single = 2,
-        Double = 3,
-        SingleAccounting = 4,
-        DoubleAccounting = 5
+        Single = 2
     }
 
     public class WorkbookFont
@@ -115,9 +111,6 @@ namespace Infragistics.Excel
             Items.Add(sheet);
             return sheet;
         }
-
-        public int Count { get { return Items.Count; } }
-        public Worksheet this[int index] { get { return Items[index]; } }
     }
 
     public class Workbook
@@ -142,14 +135,14 @@ namespace Infragistics.Excel
                     IRow row = sheet.CreateRow(r.Key);
                     WorkbookFont rf = r.Value.CellFormat.Font;
                     ICellStyle rowStyle = null;
-                    if (rf.Bold == ExcelDefaultableBoolean.True || (rf.UnderlineStyle != FontUnderlineStyle.Default && rf.UnderlineStyle != FontUnderlineStyle.None))
+                    if (rf.Bold == ExcelDefaultableBoolean.True || rf.UnderlineStyle == FontUnderlineStyle.Single)
                     {
                         string key = rf.Bold + "|" + rf.UnderlineStyle;
                         if (!fontStyles.TryGetValue(key, out rowStyle))
                         {
                             IFont font = book.CreateFont();
                             font.IsBold = rf.Bold == ExcelDefaultableBoolean.True;
-                            font.Underline = ToNpoi(rf.UnderlineStyle);
+                            font.Underline = rf.UnderlineStyle == FontUnderlineStyle.Single ? FontUnderlineType.Single : FontUnderlineType.None;
                             rowStyle = book.CreateCellStyle();
                             rowStyle.SetFont(font);
                             fontStyles[key] = rowStyle;
@@ -182,18 +175,6 @@ namespace Infragistics.Excel
             using (FileStream fs = new FileStream(fileName, FileMode.Create, FileAccess.Write))
             {
                 book.Write(fs);
-            }
-        }
-
-        private static FontUnderlineType ToNpoi(FontUnderlineStyle style)
-        {
-            switch (style)
-            {
-                case FontUnderlineStyle.Single: return FontUnderlineType.Single;
-                case FontUnderlineStyle.Double: return FontUnderlineType.Double;
-                case FontUnderlineStyle.SingleAccounting: return FontUnderlineType.SingleAccounting;
-                case FontUnderlineStyle.DoubleAccounting: return FontUnderlineType.DoubleAccounting;
-                default: return FontUnderlineType.None;
             }
         }
     }

@@ -230,13 +230,11 @@ namespace Infragistics.Win.UltraWinSchedule
             return appointment;
         }
 
-        public int Count { get { return _items.Count; } }
-        public Appointment this[int index] { get { return _items[index]; } }
         public IEnumerator<Appointment> GetEnumerator() { return _items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    public class AppointmentsSubsetCollection : IEnumerable<Appointment>
+    public class AppointmentsSubsetCollection
     {
         private readonly List<Appointment> _items;
 
@@ -244,8 +242,6 @@ namespace Infragistics.Win.UltraWinSchedule
 
         public int Count { get { return _items.Count; } }
         public Appointment this[int index] { get { return _items[index]; } }
-        public IEnumerator<Appointment> GetEnumerator() { return _items.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
     public class UltraCalendarInfo
@@ -257,8 +253,8 @@ namespace Infragistics.Win.UltraWinSchedule
         public AppointmentsCollection Appointments { get { return _appointments; } }
 
         /// <summary>
-        /// The appointments, and the occurrences of recurring ones (when recurring appointments are
-        /// allowed), that overlap [startDateTime, endDateTime], ordered by start time.
+        /// The occurrences of the recurring appointments that overlap [startDateTime, endDateTime],
+        /// ordered by start time.
         /// </summary>
         public AppointmentsSubsetCollection GetAppointmentsInRange(DateTime startDateTime, DateTime endDateTime)
         {
@@ -266,12 +262,6 @@ namespace Infragistics.Win.UltraWinSchedule
             foreach (Appointment appt in _appointments)
             {
                 AppointmentRecurrence rec = appt.Recurrence;
-                if (rec == null || !AllowRecurringAppointments)
-                {
-                    if (appt.StartDateTime <= endDateTime && appt.EndDateTime >= startDateTime)
-                        found.Add(appt);
-                    continue;
-                }
                 foreach (DateTime start in rec.Occurrences(endDateTime))
                 {
                     DateTime end = start + rec.OccurrenceDuration;

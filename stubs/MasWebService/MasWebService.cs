@@ -37,7 +37,6 @@ namespace TcMasWebService
     public class SalesOrderLine
     {
         [DataMember(EmitDefaultValue = false)] public string ItemCode { get; set; }
-        [DataMember(EmitDefaultValue = false)] public string ItemCodeDesc { get; set; }
         [DataMember(EmitDefaultValue = false)] public double? QuantityOrdered { get; set; }
         [DataMember(EmitDefaultValue = false)] public double? UnitPrice { get; set; }
         [DataMember(EmitDefaultValue = false)] public string CommentText { get; set; }
@@ -292,7 +291,7 @@ namespace TcMasWebService
                         Pair("LineSeqNo", lineKey),
                         Pair("ItemCode", line.ItemCode),
                         Pair("ItemType", row["ItemType"]),
-                        Pair("ItemCodeDesc", string.IsNullOrEmpty(line.ItemCodeDesc) ? row["ItemCodeDesc"] : line.ItemCodeDesc),
+                        Pair("ItemCodeDesc", row["ItemCodeDesc"]),
                         Pair("Valuation", row["Valuation"]),
                         Pair("ProductLine", row["ProductLine"]),
                         Pair("WarehouseCode", row["DefaultWarehouseCode"]),

@@ -59,7 +59,6 @@ namespace ProvideX
             Method("nWrite", a => nWrite());
             Method("nDelete", a => nDelete());
             Method("nClear", a => nClear());
-            Method("nSetIndex", a => nSetIndex(Str(a, 0)));
             Method("nSetBrowseIndex", a => nSetBrowseIndex(Str(a, 0)));
             Method("nSetBrowseFilter", a => nSetBrowseFilter(Str(a, 0)));
             Method("nMoveFirst", a => Move(0));
@@ -81,7 +80,6 @@ namespace ProvideX
             if (def.IsPackage)
             {
                 Method("nHasPackages", a => CountForInvoice(Str(a, 0)) > 0 ? 1 : 0);
-                Method("nGetNumberOfPackages", a => DistinctPackages(Str(a, 0)));
                 Method("nRemoveRecords", a => RemoveForInvoice(Str(a, 0)));
             }
             if (def.IsTracking)
@@ -531,16 +529,6 @@ namespace ProvideX
             return ReadField(Table, Current, name, out value);
         }
 
-        protected override bool TrySetProperty(string name, object value)
-        {
-            if (name.Length > 1 && (name[0] == 's' || name[0] == 'n') && Table.Find(name.Substring(1)) != null)
-            {
-                nSetValue(name.Substring(1), value);
-                return true;
-            }
-            return false;
-        }
-
         /// <summary>s&lt;Column&gt; as text, n&lt;Column&gt; as a number, of the given record (blank/0 when none).</summary>
         internal static bool ReadField(TableInfo t, Record rec, string name, out object value)
         {
@@ -798,13 +786,6 @@ namespace ProvideX
             return _browse == null || _pos < 0 || _pos >= _browse.Count ? 1 : 0;
         }
 
-        public int nSetIndex(string index)
-        {
-            if (!Table.Indexes.ContainsKey(index ?? string.Empty))
-                return Fail(string.Format("The index {0} is not defined for {1}.", index, Table.Name));
-            return 1;
-        }
-
         public int nSetBrowseIndex(string index)
         {
             List<ColumnInfo> cols;
@@ -1022,11 +1003,6 @@ namespace ProvideX
         private int CountForInvoice(string invoiceNo)
         {
             return (int)MasValue.ToDecimal(MasDb.Scalar(Cn, null, "SELECT COUNT(*) FROM " + MasDb.Q(Table.Name) + " WHERE InvoiceNo = ?", invoiceNo));
-        }
-
-        private int DistinctPackages(string invoiceNo)
-        {
-            return (int)MasValue.ToDecimal(MasDb.Scalar(Cn, null, "SELECT COUNT(DISTINCT PackageNo) FROM " + MasDb.Q(Table.Name) + " WHERE InvoiceNo = ?", invoiceNo));
         }
 
         private object RemoveForInvoice(string invoiceNo)

@@ -21,21 +21,13 @@ namespace ProvideX
         {
             _doc = doc;
             Method("nAddLine", a => nAddLine());
-            Method("nEditLine", a => nEditLine(Str(a, 0)));
-            Method("nSetKey", a => nEditLine(Str(a, 0)));
-            Method("nDeleteLine", a => nDeleteLine(Str(a, 0)));
             Method("nSetValue", a => nSetValue(Str(a, 0), a.Length > 1 ? a[1] : null));
             Method("nWrite", a => nWrite());
-            Method("nCommitRow", a => Work == null ? 1 : nWrite());
-            Method("nClear", a => { Work = null; return 1; });
             Method("nBackOrder", a => nBackOrder());
             Method("nCopyPurchaseOrderLines", a => nCopyPurchaseOrderLines(Str(a, 0)));
             Method("nSetBrowseFilter", a => { _filter = Str(a, 0); _view = null; _pos = -1; return 1; });
-            Method("nSetBrowseIndex", a => { _view = null; _pos = -1; return 1; });
-            Method("nMoveFirst", a => Move(0));
-            Method("nMoveNext", a => Move(1));
-            Method("nMovePrevious", a => Move(2));
-            Method("nMoveLast", a => Move(3));
+            Method("nMoveFirst", a => Move(true));
+            Method("nMoveNext", a => Move(false));
             Method("nEOF", a => _view == null || _pos < 0 || _pos >= _view.Count ? 1 : 0);
         }
 
@@ -58,54 +50,6 @@ namespace ProvideX
                 return Fail("There is no current document; set the header key first.");
             Work = _doc.NewLine();
             WorkIsNew = true;
-            LastErrorMsg = string.Empty;
-            return 1;
-        }
-
-        /// <summary>
-        /// A line by its edit key: document number + line sequence + line key (as the callers build
-        /// it), or the line's own key string, or document number + line key, or the line key alone.
-        /// </summary>
-        private Record FindLine(string key)
-        {
-            if (_doc.Current == null)
-                return null;
-            string k = (key ?? string.Empty).Trim();
-            string docNo = string.Concat(_doc.Table.PrimaryKey.Select(c => _doc.Current.S(c.Name)));
-            string firstNo = _doc.Current.S(_doc.Table.PrimaryKey[0].Name);
-            foreach (Record l in _doc.EnsureLines())
-            {
-                string lineKey = l.S("LineKey");
-                string seq = l.S("LineSeqNo");
-                if (k == firstNo + seq + lineKey || k == docNo + seq + lineKey || k == MasDb.KeyString(l, _doc.LinesTable.PrimaryKey).Trim() ||
-                    k == firstNo + lineKey || k == docNo + lineKey || k == lineKey)
-                    return l;
-            }
-            return null;
-        }
-
-        public int nEditLine(string key)
-        {
-            Record l = FindLine(key);
-            if (l == null)
-                return Fail(string.Format("Line {0} is not on file.", key));
-            Work = l.Clone();
-            WorkIsNew = false;
-            LastErrorMsg = string.Empty;
-            return 1;
-        }
-
-        public int nDeleteLine(string key)
-        {
-            Record l = FindLine(key);
-            if (l == null)
-                return Fail(string.Format("Line {0} is not on file.", key));
-            _doc.EnsureLines().Remove(l);
-            if (_doc.DistTable != null)
-                _doc.EnsureDists().RemoveAll(d => d.S("LineKey") == l.S("LineKey"));
-            if (Work != null && Work.S("LineKey") == l.S("LineKey"))
-                Work = null;
-            _view = null;
             LastErrorMsg = string.Empty;
             return 1;
         }
@@ -219,23 +163,15 @@ namespace ProvideX
                    _doc.Table.PrimaryKey.Any(c => line.S(c.Name).Length > 0 && line.S(c.Name).StartsWith(_filter, StringComparison.Ordinal));
         }
 
-        private int Move(int how)
+        private int Move(bool first)
         {
-            if (_view == null || how == 0 || how == 3)
+            if (_view == null || first)
             {
                 _view = _doc.Current == null ? new List<Record>() : _doc.EnsureLines().Where(Matches).ToList();
-                if (how == 1)
-                    how = 0;
-                else if (how == 2)
-                    how = 3;
+                _pos = 0;
             }
-            switch (how)
-            {
-                case 0: _pos = 0; break;
-                case 3: _pos = _view.Count - 1; break;
-                case 1: _pos = Math.Min(_pos + 1, _view.Count); break;
-                case 2: _pos = Math.Max(_pos - 1, -1); break;
-            }
+            else
+                _pos = Math.Min(_pos + 1, _view.Count);
             Work = _pos >= 0 && _pos < _view.Count ? _view[_pos].Clone() : null;
             WorkIsNew = false;
             LastErrorMsg = string.Empty;
@@ -265,8 +201,6 @@ namespace ProvideX
         private readonly string _name;
         private Record _work;
         private bool _workIsNew;
-        private List<Record> _view;
-        private int _pos = -1;
 
         internal DistributionObject(LinesObject lines, string name)
         {
@@ -277,14 +211,6 @@ namespace ProvideX
             Method("nSetValue", a => nSetValue(Str(a, 0), a.Length > 1 ? a[1] : null));
             Method("nAddDistributionLine", a => nAddDistributionLine(a));
             Method("nWrite", a => nWrite());
-            Method("nCommitRow", a => _work == null ? 1 : nWrite());
-            Method("nClear", a => { _work = null; return 1; });
-            Method("nDelete", a => nDelete());
-            Method("nMoveFirst", a => Move(0));
-            Method("nMoveNext", a => Move(1));
-            Method("nMovePrevious", a => Move(2));
-            Method("nMoveLast", a => Move(3));
-            Method("nEOF", a => _view == null || _pos < 0 || _pos >= _view.Count ? 1 : 0);
         }
 
         protected override string ObjectName { get { return _doc.Def.Name + ".oLines." + _name; } }
@@ -449,42 +375,7 @@ namespace ProvideX
                     existing[kv.Key] = kv.Value;
             }
             _workIsNew = false;
-            _view = null;
             LastErrorMsg = string.Empty;
-            return 1;
-        }
-
-        public int nDelete()
-        {
-            if (_work == null)
-                return Fail("There is no current distribution row.");
-            string key = MasDb.KeyString(_work, T.PrimaryKey);
-            _doc.EnsureDists().RemoveAll(d => MasDb.KeyString(d, T.PrimaryKey) == key);
-            _work = null;
-            _view = null;
-            return 1;
-        }
-
-        private int Move(int how)
-        {
-            Record line = _lines.Work;
-            if (_view == null || how == 0 || how == 3)
-            {
-                _view = line == null ? new List<Record>() : LineRows(line).ToList();
-                if (how == 1)
-                    how = 0;
-                else if (how == 2)
-                    how = 3;
-            }
-            switch (how)
-            {
-                case 0: _pos = 0; break;
-                case 3: _pos = _view.Count - 1; break;
-                case 1: _pos = Math.Min(_pos + 1, _view.Count); break;
-                case 2: _pos = Math.Max(_pos - 1, -1); break;
-            }
-            _work = _pos >= 0 && _pos < _view.Count ? _view[_pos].Clone() : null;
-            _workIsNew = false;
             return 1;
         }
 

@@ -29,12 +29,6 @@ namespace ProvideX
         /// <summary>Reads a property; false when the object has no such property.</summary>
         protected abstract bool TryGetProperty(string name, out object value);
 
-        /// <summary>Sets a property; false when the object has no such property.</summary>
-        protected virtual bool TrySetProperty(string name, object value)
-        {
-            return false;
-        }
-
         /// <summary>Returns 0 after recording the reason, the host's failure convention.</summary>
         protected internal int Fail(string message)
         {
@@ -42,17 +36,10 @@ namespace ProvideX
             return 0;
         }
 
-        internal object Dispatch(string name, BindingFlags flags, object[] args)
+        internal object Dispatch(string name, object[] args)
         {
             if (args == null)
                 args = new object[0];
-            if ((flags & (BindingFlags.SetProperty | BindingFlags.PutDispProperty | BindingFlags.PutRefDispProperty | BindingFlags.SetField)) != 0)
-            {
-                if (args.Length > 0 && TrySetProperty(name, args[args.Length - 1]))
-                    return null;
-                throw new MissingMemberException(ObjectName, name);
-            }
-
             Func<object[], object> body;
             if (_methods.TryGetValue(name, out body))
                 return body(args);
@@ -69,7 +56,7 @@ namespace ProvideX
                                    ParameterModifier[] modifiers, CultureInfo culture, string[] namedParameters)
         {
             PvxObject obj = target as PvxObject ?? this;
-            return obj.Dispatch(name, invokeAttr, args);
+            return obj.Dispatch(name, args);
         }
 
         public Type UnderlyingSystemType

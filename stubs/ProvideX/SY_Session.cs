@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Odbc;
 using System.Diagnostics;
-using System.Globalization;
 
 namespace ProvideX
 {
@@ -15,17 +14,14 @@ namespace ProvideX
 
         private static readonly Dictionary<string, int> _tasks = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 
-        private readonly Script _script;
         private OdbcConnection _connection;
         private string _user = string.Empty;
         private string _company = string.Empty;
-        private string _module = string.Empty;
         private DateTime _date = DateTime.Today;
         private int _program;
 
-        internal SY_Session(Script script)
+        internal SY_Session()
         {
-            _script = script;
             Method("nLogon", a => nLogon());
             Method("nSetUser", a => nSetUser(Str(a, 0), Str(a, 1)));
             Method("nSetCompany", a => nSetCompany(Str(a, 0)));
@@ -40,8 +36,6 @@ namespace ProvideX
 
         internal OdbcConnection Connection { get { return _connection; } }
         internal string UserLogon { get { return _user; } }
-        internal string CompanyCode { get { return _company; } }
-        internal string ModuleCode { get { return _module; } }
         internal DateTime SessionDate { get { return _date; } }
 
         /// <summary>The UI task named by the last nSetProgram (e.g. SO_Shipping_UI).</summary>
@@ -123,7 +117,6 @@ namespace ProvideX
                 return Fail("No company is selected.");
             if (string.IsNullOrEmpty(module))
                 return Fail("Module code is required.");
-            _module = module;
             return 1;
         }
 
@@ -179,11 +172,6 @@ namespace ProvideX
                 case "slasterrormsg": value = LastErrorMsg; return true;
                 case "ncurrentpid": value = Process.GetCurrentProcess().Id; return true;
                 case "nsql": value = 0; return true;
-                case "susercode":
-                case "suserlogon": value = _user; return true;
-                case "scompanycode": value = _company; return true;
-                case "smodulecode": value = _module; return true;
-                case "ssystemdate": value = _date.ToString("yyyyMMdd", CultureInfo.InvariantCulture); return true;
             }
             value = null;
             return false;

@@ -30,9 +30,6 @@ namespace ProvideX
 
         protected override string ObjectName { get { return "ProvideX.Script"; } }
 
-        /// <summary>The MAS server folder given to Init.</summary>
-        public string Path { get { return _path; } }
-
         /// <summary>Points the host at the MAS server folder; throws when the folder does not exist.</summary>
         public void Init(string path)
         {
@@ -56,7 +53,7 @@ namespace ProvideX
             if (_path == null)
                 throw new InvalidOperationException("ProvideX.Script: Init has not been called.");
             if (string.Equals(name, "SY_Session", StringComparison.OrdinalIgnoreCase))
-                return new SY_Session(this);
+                return new SY_Session();
 
             SY_Session session = args != null && args.Length > 0 ? args[0] as SY_Session : null;
             if (session == null)
@@ -67,11 +64,6 @@ namespace ProvideX
         protected override bool TryGetProperty(string name, out object value)
         {
             value = null;
-            if (string.Equals(name, "sLastErrorMsg", StringComparison.OrdinalIgnoreCase))
-            {
-                value = LastErrorMsg;
-                return true;
-            }
             return false;
         }
     }

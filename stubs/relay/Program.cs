@@ -3,7 +3,6 @@
 // COM_STMT_PREPARE client packets with SqlRewriter (SELECT TOP n, + chains holding a string
 // literal). Every other byte passes unchanged.
 //   usage: mono relay.exe [listenPort=3307] [upstreamHost=127.0.0.1] [upstreamPort=3306]
-//          mono relay.exe --rewrite "SQL"     prints the rewritten SQL
 using System;
 using System.IO;
 using System.Net;
@@ -26,11 +25,6 @@ namespace TcMasRelay
 
         public static int Main(string[] args)
         {
-            if (args.Length == 2 && args[0] == "--rewrite")
-            {
-                Console.WriteLine(SqlRewriter.Rewrite(args[1]));
-                return 0;
-            }
             int port = args.Length > 0 ? int.Parse(args[0]) : 3307;
             string upHost = args.Length > 1 ? args[1] : "127.0.0.1";
             int upPort = args.Length > 2 ? int.Parse(args[2]) : 3306;
