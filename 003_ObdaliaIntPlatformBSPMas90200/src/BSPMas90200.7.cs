@@ -14,7 +14,6 @@ namespace Obdalia.Int.Platform.BSPMas90200
         // Framework setting (and next-number control) of the sales order numbers, as
         // NEXTDROPSHIPPONO is for the drop-ship purchase orders.
         private const string NEXT_SALES_ORDER_NO = "NEXTSALESORDERNO";
-        private const string NEXT_DROPSHIP_PO_NO = "NEXTDROPSHIPPONO";
 
         // Partner/company settings read for the order types.
         private const string SETTING_CREATE_DROPSHIP_PO = "CreateDropShipPO";
@@ -746,10 +745,6 @@ namespace Obdalia.Int.Platform.BSPMas90200
             try
             {
                 sSalesOrderNo = GetNextDocNum(NEXT_SALES_ORDER_NO, false, null, oChannel);
-                if (string.IsNullOrEmpty(sSalesOrderNo))
-                {
-                    sSalesOrderNo = oChannel.GetNextSalesOrderNo();
-                }
                 oSalesOrder.SalesOrderNo = sSalesOrderNo;
                 LogTrace(string.Format("CreateSalesOrderViaWebService() SalesOrderNo {0} via {1}", sSalesOrderNo, oChannel.Address));
                 oChannel.CreateSalesOrder(oSalesOrder);

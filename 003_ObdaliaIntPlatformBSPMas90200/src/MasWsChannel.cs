@@ -160,9 +160,6 @@ namespace Obdalia.Int.Platform.BSPMas90200.masws
         public string ItemCode { get; set; }
 
         [DataMember(EmitDefaultValue = false)]
-        public string ItemCodeDesc { get; set; }
-
-        [DataMember(EmitDefaultValue = false)]
         public System.Nullable<double> QuantityOrdered { get; set; }
 
         [DataMember(EmitDefaultValue = false)]

@@ -23,16 +23,6 @@ namespace Obdalia.Int.Platform.BSPMas90200
             base.WriteString(RemoveInvalidCharacters(text));
         }
 
-        public override void WriteCData(string text)
-        {
-            base.WriteCData(RemoveInvalidCharacters(text));
-        }
-
-        public override void WriteComment(string text)
-        {
-            base.WriteComment(RemoveInvalidCharacters(text));
-        }
-
         public override void WriteRaw(string data)
         {
             base.WriteRaw(RemoveInvalidCharacters(data));

@@ -85,11 +85,6 @@ namespace Obdalia.Int.Pub.TcConfig
             _sFileName = sFileName;
         }
 
-        public string Name
-        {
-            get { return _sFileName; }
-        }
-
         private XmlDocument Load()
         {
             XmlDocument doc = new XmlDocument();

@@ -3,23 +3,14 @@ namespace Obdalia.Int.Platform.BSPMas90200.masws {
     using System.Runtime.Serialization;
 
     /// <summary>
-    /// Base of the Sage 100 web service data contracts: change notification for bound screens and
-    /// the extension data that keeps members this client does not know when a contract round-trips.
+    /// Base of the Sage 100 web service data contracts: change notification for bound screens.
     /// </summary>
     [System.SerializableAttribute()]
     [DataContract(Name="MasDataContract", Namespace="http://mas90.sage.com/ws")]
-    public abstract class MasDataContract : IExtensibleDataObject, INotifyPropertyChanged {
-
-        [System.NonSerializedAttribute()]
-        private ExtensionDataObject extensionDataField;
+    public abstract class MasDataContract : INotifyPropertyChanged {
 
         [field: System.NonSerializedAttribute()]
         public event PropertyChangedEventHandler PropertyChanged;
-
-        public ExtensionDataObject ExtensionData {
-            get { return this.extensionDataField; }
-            set { this.extensionDataField = value; }
-        }
 
         protected void RaisePropertyChanged(string propertyName) {
             PropertyChangedEventHandler propertyChanged = this.PropertyChanged;

@@ -2,7 +2,7 @@ namespace Obdalia.Int.Platform.BSPMas90200.masws {
     using System.Runtime.Serialization;
 
     // The data contracts IMasService names. Only the type names are used by the client, so each
-    // carries no members of its own; what the service sends is kept in ExtensionData.
+    // carries no members of its own.
 
     [System.SerializableAttribute()]
     [DataContractAttribute(Name="Logon", Namespace="http://mas90.sage.com/ws")]
