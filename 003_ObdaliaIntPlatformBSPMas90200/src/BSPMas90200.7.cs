@@ -125,7 +125,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
 
         #region Status entries
         /// <summary>
-        /// Adds one Status entry to the response (D1's AddResponseStatus); the account and type
+        /// Adds one Status entry to the response; the account and type
         /// default to those of the transaction being exported.
         /// </summary>
         private void AddExportStatus(string sSeverity, string sMessage, string sAccountID = null, string sTransactionType = null)
