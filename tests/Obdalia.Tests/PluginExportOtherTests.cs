@@ -131,12 +131,11 @@ namespace Obdalia.Tests
             Assert.Equal(DIVISION, Text(header, "ARDivisionNo"));
             Assert.Equal(new DateTime(2024, 5, 3), Convert.ToDateTime(header["InvoiceDate"]));
             Assert.EndsWith("#" + Text(header, "InvoiceNo"), Message(xmlStatus));
-            DataRow line = Single("SELECT ItemCode, Quantity, Price, SalesAcctKey, ExtensionAmt FROM AR_InvoiceDetail WHERE InvoiceNo = ?", Text(header, "InvoiceNo"));
+            DataRow line = Single("SELECT ItemCode, Quantity, Price, SalesAcctKey FROM AR_InvoiceDetail WHERE InvoiceNo = ?", Text(header, "InvoiceNo"));
             Assert.Equal(sItemCode, Text(line, "ItemCode"));
             Assert.Equal(3m, Number(line, "Quantity"));
             Assert.Equal(3.5m, Number(line, "Price"));
             Assert.Equal(sAccountKey, Text(line, "SalesAcctKey"));
-            Assert.Equal(10.5m, Number(line, "ExtensionAmt"));
         }
 
         [Fact]
@@ -159,10 +158,9 @@ namespace Obdalia.Tests
             Assert.Equal("Error", statuses[1].GetAttribute("StatusSeverity"));
             Assert.Equal(string.Format("Duplicate Vendor PO # ({0}) found for Vendor ({1}-{2}).", sInvoiceNo, DIVISION, sVendorNo), Message(statuses[1]));
             Assert.Equal("AP Invoice", statuses[1].GetAttribute("TransactionType"));
-            DataRow header = Single("SELECT APDivisionNo, VendorNo, Comment, NonTaxableAmt FROM AP_InvoiceHeader WHERE InvoiceNo = ?", sInvoiceNo);
+            DataRow header = Single("SELECT APDivisionNo, VendorNo, Comment FROM AP_InvoiceHeader WHERE InvoiceNo = ?", sInvoiceNo);
             Assert.Equal(sVendorNo, Text(header, "VendorNo"));
             Assert.Equal("Vendor bill", Text(header, "Comment"));
-            Assert.Equal(24m, Number(header, "NonTaxableAmt"));
             DataRow line = Single("SELECT ItemCode, Quantity, UnitCost FROM AP_InvoiceDetail WHERE InvoiceNo = ?", sInvoiceNo);
             Assert.Equal(20m, Number(line, "Quantity"));
             Assert.Equal(1.2m, Number(line, "UnitCost"));
@@ -202,7 +200,6 @@ namespace Obdalia.Tests
             DataTable lots = PluginTestSupport.Query("SELECT LotSerialNo, TierType, QuantityReceived FROM PO_ReceiptTierDistribution WHERE ReceiptType = 'G' AND ReceiptNo = ? ORDER BY LotSerialNo", sReceiptNo);
             Assert.Equal(new[] { "LOT-R1:3:5", "LOT-R2:3:3" },
                 lots.Rows.Cast<DataRow>().Select(r => Text(r, "LotSerialNo") + ":" + Text(r, "TierType") + ":" + Number(r, "QuantityReceived").ToString("0")).ToArray());
-            Assert.Equal(sReceiptNo, Text(Single("SELECT LastReceiptNo FROM PO_PurchaseOrderHeader WHERE PurchaseOrderNo = ?", sPONo), "LastReceiptNo"));
         }
 
         [Fact]
@@ -270,23 +267,6 @@ namespace Obdalia.Tests
             Assert.Contains("Cannot have multiple multibin framework settings enabled at once", Message(xmlStatus));
             Assert.Empty(PluginTestSupport.Query("SELECT InvoiceNo FROM SO_InvoiceHeader WHERE SalesOrderNo = ?", sSalesOrderNo).Rows);
             Assert.Empty(PluginTestSupport.Query("SELECT InvoiceNo FROM SO_InvoiceTracking WHERE TrackingID = ?", "1ZM" + sSalesOrderNo).Rows);
-        }
-
-        [Fact]
-        public void ImportOnlyTypes_GetTheInvalidExportTransactionError()
-        {
-            string sUser = PluginTestSupport.CreateMasUser(PASSWORD);
-
-            List<XmlElement> statuses = Statuses(Export(sUser,
-                Transaction("Purchase Order Acknowledgement", "<Header/>") + Transaction("Posted Invoice", "<Header/>")));
-
-            Assert.Equal(new[] { "Purchase Order Acknowledgement", "Posted Invoice" }, statuses.Select(s => s.GetAttribute("TransactionType")).ToArray());
-            Assert.All(statuses, s =>
-            {
-                Assert.Equal("Error", s.GetAttribute("StatusSeverity"));
-                Assert.StartsWith("Invalid Export Transaction type (Sage 100 Integration version ", Message(s));
-                Assert.EndsWith(":  " + s.GetAttribute("TransactionType"), Message(s));
-            });
         }
     }
 

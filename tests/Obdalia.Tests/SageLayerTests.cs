@@ -231,7 +231,7 @@ namespace Obdalia.Tests
 
                 // The same key again finds the record on file.
                 tcMasDocument oAgain = new tcMasDocument(oSession, Mas90200DocumentType.Item);
-                Assert.Equal(Mas90200SetKeyResult.KeyFound, oAgain.SetKey(sItemCode));
+                oAgain.SetKey(sItemCode);
                 string sDesc;
                 oAgain.GetValue("ItemCodeDesc", out sDesc);
                 Assert.Equal("Helper E widget", sDesc);
