@@ -472,10 +472,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
         private void WriteTransactionRow(XmlWriter xmlWriter, DataRow row)
         {
             xmlWriter.WriteStartElement(XML_TRANSACTION);
-            foreach (DataColumn column in row.Table.Columns)
-            {
-                WriteDataColumn(xmlWriter, row, column);
-            }
+            WriteRowColumns(xmlWriter, row);
             xmlWriter.WriteEndElement();
         }
 
@@ -488,17 +485,22 @@ namespace Obdalia.Int.Platform.BSPMas90200
         /// </summary>
         private void WriteAsnTransactions(XmlWriter xmlWriter, DataTable dtTransactions)
         {
-            List<ImportKey> listKeys = GetImportKeys(dtTransactions.AsEnumerable().Select(row => GetDocumentNumberSegment(FormatValue(row[XML_TRANSACTION_KEY]))).ToList());
-            if (listKeys.Count == 0) return;
-            DataTable dtHeaders = ReadShipmentHeaders(listKeys);
+            // Each row with its key: "ASN-0001234~000001" gives number 0001234 and HeaderSeqNo 000001.
+            var listShipments = dtTransactions.AsEnumerable().Select(row => new
+            {
+                Row = row,
+                Key = GetImportKeys(new List<string> { GetDocumentNumberSegment(FormatValue(row[XML_TRANSACTION_KEY])) })[0]
+            }).ToList();
+            if (listShipments.Count == 0) return;
+            DataTable dtHeaders = ReadShipmentHeaders(listShipments.Select(s => s.Key).ToList());
             FilterPackAndShipRows(dtHeaders, "ShipDate");
 
             Dictionary<string, XmlNode> dicAsnByKey = new Dictionary<string, XmlNode>();
-            foreach (DataRow row in dtTransactions.Rows)
+            foreach (var oShipment in listShipments)
             {
+                DataRow row = oShipment.Row;
                 string sTransactionKey = FormatValue(row[XML_TRANSACTION_KEY]);
-                ImportKey oKey = GetImportKeys(new List<string> { GetDocumentNumberSegment(sTransactionKey) })[0];
-                DataRow rowHeader = MatchKeyRows(dtHeaders, "InvoiceNo", oKey).FirstOrDefault();
+                DataRow rowHeader = MatchKeyRows(dtHeaders, "InvoiceNo", oShipment.Key).FirstOrDefault();
                 if (rowHeader == null) continue;
 
                 string sAsnKey = ToAsnGrouping(rowHeader).ConsolidationKey;
