@@ -201,6 +201,8 @@ namespace FenveRia
                 // Look for new parameters (-,/ or --) and a
                 // possible enclosed value (=,:)
                 Parts = Spliter.Split(Txt, 3);
+                if (Parameter != null && Parts[0].Length != 0)
+                    Parts = new string[] { Txt };
 
                 switch (Parts.Length)
                 {
