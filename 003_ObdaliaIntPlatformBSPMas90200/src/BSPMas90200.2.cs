@@ -211,12 +211,15 @@ namespace Obdalia.Int.Platform.BSPMas90200
                     //get server name from mapped drive
                     sServerName = GetServerNameByDrive();
                 }
+                else
+                {
+                    sServerName = _sMasPath;
+                }
 
-                // The server name is always taken from the path, overwriting the mapped-drive
-                // lookup result; for a UNC path like \\SRV\share\MAS90 the Substring(2) and split
-                // give "SRV".
-                sServerName = _sMasPath.Substring(2);
-                sServerName = sServerName.Split('\\')[0];
+                // The server name is taken from the mapped drive's provider path or from the UNC
+                // path; for a path like \\SRV\share\MAS90 trimming the leading backslashes and the
+                // split give "SRV".
+                sServerName = sServerName.TrimStart('\\').Split('\\')[0];
                 LogTrace("TerminatePVXCOM() Server Name: " + sServerName);
 
                 //kill process through WMI
@@ -266,7 +269,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
                 foreach (ManagementObject tempObject in result)
                 {
                     // If several rows match, the last one wins.
-                    sServerName = tempObject.GetPropertyValue("Providername").ToString();
+                    sServerName = Convert.ToString(tempObject.GetPropertyValue("Providername"));
                 }
             }
             catch (ManagementException mEx)
