@@ -660,12 +660,21 @@ namespace Obdalia.Int.Platform.BSPMas90200
             // Each item in the package is matched to an item in the corresponding ShipmentLine data
             // by ItemCode and a positive unused quantity.
 
+            // The packed quantity not yet matched to a line, for the packaged item at index
+            // iQuantityLeftOf.
+            decimal dQuantityLeft = 0M;
+            int iQuantityLeftOf = -1;
             for (int i = 0; i < packagedItems.Count(); i++)
             {
                 LogTrace("foreach packagedItems");
                 decimal num11;
                 num11 = 0M;
                 var packagedItem = packagedItems.ElementAt(i);
+                if (i != iQuantityLeftOf)
+                {
+                    dQuantityLeft = packagedItem.Field<decimal>("Quantity");
+                    iQuantityLeftOf = i;
+                }
                 DataRow item;
                 if (!bIncludeKitItems)
                 {
@@ -695,11 +704,12 @@ namespace Obdalia.Int.Platform.BSPMas90200
                     LogTrace("bIncludeItem = " + bIncludeItem.ToString());
                     if (bIncludeItem)
                     {
-                        // The smaller of the packed quantity and the shipped quantity is taken,
-                        // e.g. packed 10 and shipped 6 gives 6. That amount is then consumed from
-                        // the line's unused quantity.
-                        num11 = Math.Min(packagedItem.Field<decimal>("Quantity"), item.Field<decimal>("QuantityShipped"));
+                        // The smaller of the packed quantity left and the line's unused quantity
+                        // is taken, e.g. packed 10 and unused 6 gives 6. That amount is then
+                        // consumed from both.
+                        num11 = Math.Min(dQuantityLeft, item.Field<decimal>("UnusedQty"));
                         item.EditValue<decimal>("UnusedQty", item.Field<decimal>("UnusedQty") - num11);
+                        dQuantityLeft -= num11;
                         if (!bPackageCreated)
                         {
                             xmlWriter.WriteStartElement(XML_NODE_PACK);
@@ -709,10 +719,9 @@ namespace Obdalia.Int.Platform.BSPMas90200
                             }
                             bPackageCreated = true;
                         }
-                        // When the line's unused quantity falls below zero, the same packaged item
-                        // is run again, so it can match the next line that still has quantity
-                        // left.
-                        if (item.Field<decimal>("UnusedQty") <= 0M && item.Field<decimal>("UnusedQty") < 0M)
+                        // When packed quantity is left, the same packaged item is run again with
+                        // the rest, so it can match the next line that still has quantity left.
+                        if (dQuantityLeft > 0M)
                         {
                             i--;
                         }

@@ -120,6 +120,21 @@ namespace Obdalia.Tests
             Assert.Empty(xmlOrder.SelectNodes("Pack[2]/Item/Lot"));
             Assert.Equal(2M, decimal.Parse(xmlOrder.SelectSingleNode("Pack[2]/PackQuantity").InnerText, System.Globalization.CultureInfo.InvariantCulture));
             Assert.Empty(Statuses(xmlResponse, "Error"));
+
+            // Two packages of one item shipped on two lines: the second package takes what is
+            // left of the first line, then the second line, and keeps its packed quantity.
+            string sTwoLinesNo = No();
+            Invoice(sTwoLinesNo, "C2", "Pick and Pack");
+            InvoiceLine(sTwoLinesNo, "000001", "WIDGET", 3, 2M);
+            InvoiceLine(sTwoLinesNo, "000002", "WIDGET", 1, 2M);
+            Row("SO_InvoiceTracking", "InvoiceNo", sTwoLinesNo, "PackageNo", "0001", "TrackingID", "TRK3");
+            Row("SO_InvoiceTracking", "InvoiceNo", sTwoLinesNo, "PackageNo", "0002", "TrackingID", "TRK4");
+            Row("SO_PackageTrackingByItem", "InvoiceNo", sTwoLinesNo, "PackageNo", "0001", "ItemCode", "WIDGET", "Quantity", 2);
+            Row("SO_PackageTrackingByItem", "InvoiceNo", sTwoLinesNo, "PackageNo", "0002", "ItemCode", "WIDGET", "Quantity", 2);
+
+            xmlOrder = Import("ASN-" + sTwoLinesNo).SelectSingleNode("ResponseData/Transactions/Transaction/Shipment/Order");
+            Assert.Equal(new[] { "2", "2" }, Texts(xmlOrder, "Pack/PackQuantity").Select(s => decimal.Parse(s, System.Globalization.CultureInfo.InvariantCulture).ToString("0")).ToArray());
+            Assert.Equal(new[] { "1", "1" }, Texts(xmlOrder, "Pack[2]/Item/Quantity").Select(s => decimal.Parse(s, System.Globalization.CultureInfo.InvariantCulture).ToString("0")).ToArray());
         }
 
         [Fact]
