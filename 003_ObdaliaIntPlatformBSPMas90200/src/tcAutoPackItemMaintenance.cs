@@ -3,6 +3,7 @@ namespace Obdalia.Int.Platform.BSPMas90200 {
     using System.Collections.Generic;
     using System.Data;
     using System.Drawing;
+    using System.Globalization;
     using System.IO;
     using System.Linq;
     using System.Text;
@@ -338,9 +339,9 @@ namespace Obdalia.Int.Platform.BSPMas90200 {
         private void dataGridView1_CellValidating(object sender, DataGridViewCellValidatingEventArgs e) {
             if (dataGridView1.Columns[e.ColumnIndex] == packQuantityDataGridViewTextBoxColumn) {
                 int quantity;
-                // Plain integers only. int.TryParse with default styles rejects a thousands
-                // separator such as 1,000, even though the column displays values in N0 format.
-                if (!int.TryParse(e.FormattedValue.ToString(), out quantity)) {
+                // Integers only. A thousands separator such as 1,000 is accepted, since the
+                // column displays values in N0 format.
+                if (!int.TryParse(e.FormattedValue.ToString(), NumberStyles.Integer | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out quantity)) {
                     MessageBox.Show(e.FormattedValue.ToString() + " is not a numeric value.", APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     e.Cancel = true;
                 } else if (quantity < 0) {
