@@ -242,7 +242,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
             // The customer text is in the "DD-CCCCCCC" form produced by ValidateCustomerNo, so
             // dropping the character at index 3 removes the dash, e.g. "01-0000123" gives the
             // filter "010000123".
-            _oSO_SalesOrder.SetBrowseFilter(txtCustomerNo.Text.Substring(0, 2) + txtCustomerNo.Text.Substring(3));
+            _oSO_SalesOrder.SetBrowseFilter(txtCustomerNo.Text.Substring(0, 2) + txtCustomerNo.Text.Substring(3).PadRight(7));
             // The KCUSTOMER key is division, customer padded to 7, then order number. If that
             // exact key is absent, browsing starts at the first record in the filter and the range
             // test skips earlier orders.
@@ -255,7 +255,13 @@ namespace Obdalia.Int.Platform.BSPMas90200
          {
              // The date is reformatted as yyyyMMdd because it is compared as text against the
              // order's ShipExpireDate, e.g. 3/5/2024 in a US culture becomes "20240305".
-             DateTime shipExpire = DateTime.Parse(txtShipDate.Text);
+             DateTime shipExpire;
+             if (!DateTime.TryParse(txtShipDate.Text, out shipExpire))
+             {
+                 MessageBox.Show(string.Format("Ship Date {0} is not a valid date.", txtShipDate.Text), APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                 txtShipDate.Focus();
+                 return;
+             }
              sShipExpire = shipExpire.ToString("yyyyMMdd");
              checkShipExpire = true;
          }
