@@ -215,7 +215,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
                         _MasDocument_SVC = _SY_Session.GetMasObject(MODULE_AR, AR_INVOICE_UI, AR_INVOICE_BUS);
                         break;
                     case Mas90200DocumentType.APInvoice:
-                        _MasDocument_SVC = _SY_Session.GetMasObject(MODULE_AR, AP_INVOICE_UI, AP_INVOICE_BUS);
+                        _MasDocument_SVC = _SY_Session.GetMasObject(MODULE_AP, AP_INVOICE_UI, AP_INVOICE_BUS);
                         break;
                     case Mas90200DocumentType.Package:
                         _MasDocument_SVC = _SY_Session.GetMasObject(MODULE_SO, SO_SHIPPING_UI, SO_PACKAGE_BUS);
@@ -793,7 +793,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
         public void SetLineKey(string sKeyValue)
         {
             int iReturnValue = (int)_MasDocument_Line.InvokeMethod(FNC_SET_KEY, sKeyValue);
-            ReturnCheck(iReturnValue, _MasDocument_SVC, FNC_SET_KEY, sKeyValue);
+            ReturnCheck(iReturnValue, _MasDocument_Line, FNC_SET_KEY, sKeyValue);
         }
 
         public void SetDistributionLineACS(string sBinLoc, string sLotNum = "", string sToBinLoc = "", string sLineNum = "", string sPalletIDNum = "")
