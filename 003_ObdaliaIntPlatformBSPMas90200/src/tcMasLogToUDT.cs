@@ -19,6 +19,11 @@ namespace Obdalia.Int.Platform.BSPMas90200
         tcSY_Session _oSY_Session;
 
         /// <summary>
+        /// Time used for the most recent key written by LogMessage(tcMasLogStatus, string).
+        /// </summary>
+        DateTime _dtLastKey = DateTime.MinValue;
+
+        /// <summary>
         /// Instantiates a new instance of the tcMasLogToUDT class.
         /// </summary>
         /// <param name="oSY_Session"></param>
@@ -39,9 +44,13 @@ namespace Obdalia.Int.Platform.BSPMas90200
         /// <param name="Message">The message to log</param>
         public void LogMessage(tcMasLogStatus Status, string Message)
         {
-            // The key is the local time to the millisecond, so two messages logged within the same
-            // millisecond get the same key.
-            string s = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
+            // The key is the local time to the millisecond; a message logged within the same
+            // millisecond as the previous one is moved one millisecond later so its key is unique.
+            DateTime dtKey = DateTime.Now;
+            if (dtKey < _dtLastKey.AddMilliseconds(1))
+                dtKey = _dtLastKey.AddMilliseconds(1);
+            _dtLastKey = dtKey;
+            string s = dtKey.ToString("yyyy-MM-dd HH:mm:ss.fff");
             _oCM_Logging.SetKey(s);
             _oCM_Logging.SetValue("UDF_TC_COMPANY_CODE", _oSY_Session.CompanyCode);
             _oCM_Logging.SetValue("UDF_TC_USER_LOGIN", _oSY_Session.UserLogon);
