@@ -121,6 +121,10 @@ namespace Obdalia.Int.Platform.BSPPlugin
                 return;
             }          
 
+            //Drop the xml declaration so the root element is the first child
+            if (oCS.xmlDoc.FirstChild is XmlDeclaration)
+                oCS.xmlDoc.RemoveChild(oCS.xmlDoc.FirstChild);
+
             //If for what ever reason there are no settings nodes defined then don't add 
             if (oCS.xmlDoc.SelectSingleNode(".").FirstChild.ChildNodes.Count == 0)
             {
@@ -374,8 +378,8 @@ namespace Obdalia.Int.Platform.BSPPlugin
             string sValue = "";
             if (bFromPartner)
                 sValue = GetValue(sName, sDefault);
-            else
-                GetValue(sName, COMPANY_INDEX, out sValue);
+            else if (!GetValue(sName, COMPANY_INDEX, out sValue))
+                sValue = sDefault;
 
             return sValue;
         }
