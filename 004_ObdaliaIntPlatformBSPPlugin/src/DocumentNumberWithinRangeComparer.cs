@@ -28,9 +28,13 @@ namespace Obdalia.Int.Platform.BSPPlugin
                 //handle null
                 if (string.IsNullOrWhiteSpace(value))
                 {
-                    // Clearing the range leaves the old number and prefix flags as they were, so
-                    // the previous bounds still apply to comparisons.
+                    // Clearing the range also clears the number and prefix flags, so the bound
+                    // no longer applies to comparisons.
                     _sRangeFrom = string.Empty;
+                    _iRangeFromNum = null;
+                    _bRangeFromNumSet = false;
+                    _sRangeFromPrefix = string.Empty;
+                    _bRangeFromPrefixSet = false;
                 }
                 else
                 {
@@ -42,9 +46,10 @@ namespace Obdalia.Int.Platform.BSPPlugin
                     match = IntRegex.Match(value);
                     if (match.Success)
                     {
-                        // int.Parse throws OverflowException for a trailing run over 2147483647.
-                        _iRangeFromNum = int.Parse(match.Groups[1].Value);
-                        _bRangeFromNumSet = true;
+                        // A trailing run over 2147483647 leaves the number unset.
+                        int iNum;
+                        _bRangeFromNumSet = int.TryParse(match.Groups[1].Value, out iNum);
+                        _iRangeFromNum = _bRangeFromNumSet ? iNum : (int?)null;
                     }
                     else
                     {
@@ -92,6 +97,10 @@ namespace Obdalia.Int.Platform.BSPPlugin
                 if (string.IsNullOrWhiteSpace(value))
                 {
                     _sRangeTo = string.Empty;
+                    _iRangeToNum = null;
+                    _bRangeToNumSet = false;
+                    _sRangeToPrefix = string.Empty;
+                    _bRangeToPrefixSet = false;
                 }
                 else
                 {
@@ -100,8 +109,9 @@ namespace Obdalia.Int.Platform.BSPPlugin
                     match = IntRegex.Match(value);
                     if (match.Success)
                     {
-                        _iRangeToNum = int.Parse(match.Groups[1].Value);
-                        _bRangeToNumSet = true;
+                        int iNum;
+                        _bRangeToNumSet = int.TryParse(match.Groups[1].Value, out iNum);
+                        _iRangeToNum = _bRangeToNumSet ? iNum : (int?)null;
                     }
                     else
                     {
