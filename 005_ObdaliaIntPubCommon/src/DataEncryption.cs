@@ -111,6 +111,7 @@ namespace Obdalia.Int.Pub.Common
 		    {
 			    try
 			    {
+				    if (password1.Length != password2.Length) return false;
 				    for(int i = 0; i < password1.Length; i++)
 				    {
 					    if (password1[i] != password2[i]) return false;
