@@ -81,7 +81,7 @@ namespace Obdalia.Int.Pub.Common.DataObjects.dsoReportingData
 
         /// <summary>
         /// Writes the fields in this fixed order, and reordering the calls changes the element
-        /// sequence. CurrencyCode is written last rather than beside TransactionAmount.
+        /// sequence. CurrencyCode is written after CreationUser rather than beside TransactionAmount.
         /// </summary>
         public override void ToXml(XmlWriter output, bool WriteAsAttributes)
         {
@@ -98,6 +98,9 @@ namespace Obdalia.Int.Pub.Common.DataObjects.dsoReportingData
             ToXml(output, WriteAsAttributes, _CreationDate, "CreationDate", "o");
             ToXml(output, WriteAsAttributes, _CreationUser, "CreationUser", "o");
             ToXml(output, WriteAsAttributes, _CurrencyCode, "CurrencyCode", "o");
+            ToXml(output, WriteAsAttributes, _CreationMethod, "CreationMethod", "o");
+            ToXml(output, WriteAsAttributes, _SendDate, "SendDate", "o");
+            ToXml(output, WriteAsAttributes, _AcknowledgedDate, "AcknowledgedDate", "o");
         }
 
         #endregion
