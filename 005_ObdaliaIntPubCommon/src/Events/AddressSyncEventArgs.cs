@@ -275,9 +275,8 @@ namespace Obdalia.Int.Pub.Common.Events
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.InnerXml = node;
-            // As with the reader overload, a leading declaration becomes FirstChild instead of the
-            // root element.
-            return xmlDoc.FirstChild;
+            // Returns the root element, so a leading declaration or comment is skipped.
+            return xmlDoc.DocumentElement;
         }
 
         /// <summary>
