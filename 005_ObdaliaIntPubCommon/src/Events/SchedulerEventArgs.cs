@@ -534,11 +534,10 @@ namespace Obdalia.Int.Pub.Common.Events
             // same message shape it was read from.
             SdkEnum = sRootNode;
 
-            if (sRootNode == EnumSdkServices.SdkInterfaces.GetSchedulerData.ToString())
+            if (sRootNode == EnumSdkServices.SdkInterfaces.GetSchedulerData.ToString() || sRootNode == EnumSdkServices.SdkInterfaces.GetCloudSchedulerData.ToString())
             {
-                // The ScheduledEvents table is indexed without a Contains check, so this branch
-                // expects the payload to always include that element.
-                if (dataSetXml.Tables["ScheduledEvents"].Rows.Count > 0)
+                // The ScheduledEvents table is read only when the payload includes that element.
+                if (dataSetXml.Tables.Contains("ScheduledEvents") && dataSetXml.Tables["ScheduledEvents"].Rows.Count > 0)
                 {
                     DataRow drSchedulerData = dataSetXml.Tables["ScheduledEvents"].Rows[0];
                     // Parsed text is tagged Local before the StartDate setter converts it to UTC,
@@ -586,13 +585,14 @@ namespace Obdalia.Int.Pub.Common.Events
                 // This would be a call to update a scheduled event.
                 if (sRootNode == EnumSdkServices.SdkInterfaces.SetSchedulerComputer.ToString())
                 {
-                    DeactivateScheduler = Convert.ToBoolean(_SdkRequestXML.SelectSingleNode("DeactivateScheduler").InnerText);
+                    XmlNode deactivateNode = _SdkRequestXML.SelectSingleNode("DeactivateScheduler");
+                    if (deactivateNode != null) DeactivateScheduler = Convert.ToBoolean(deactivateNode.InnerText);
                 }
                 // TradingPartnersSelected is optional; a null node would reach GetXNode through
                 // the property setter.
                 TradingPartnerTransactions = _SdkRequestXML.SelectSingleNode("TradingPartnersSelected");
                 // Only the first row of each table is read; later rows are ignored.
-                if (dataSetXml.Tables["ScheduledEvents"].Rows.Count > 0)
+                if (dataSetXml.Tables.Contains("ScheduledEvents") && dataSetXml.Tables["ScheduledEvents"].Rows.Count > 0)
                 {
                     DataRow drSchedulerData = dataSetXml.Tables["ScheduledEvents"].Rows[0];
                     EventId = Int32.Parse(drSchedulerData["EventId"].ToString());
