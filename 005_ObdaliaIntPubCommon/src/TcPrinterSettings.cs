@@ -174,9 +174,9 @@ namespace Obdalia.Int.Pub.Common
         public struct PRINTER_DEFAULTS
         {
             //pDatatype specifies the default data type for the printer.
-            public int pDatatype;
+            public IntPtr pDatatype;
             //Device information structure that defines default devmode for the printer. 
-            public int pDevMode;
+            public IntPtr pDevMode;
             //DesiredAccess specifies the type of access required for the printer or XCV object. 
             public int DesiredAccess;
         }
@@ -325,14 +325,17 @@ namespace Obdalia.Int.Pub.Common
                     throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
                 }
                 
-                //Close Printer Handle
-                if (hPrinter != IntPtr.Zero) ClosePrinter(hPrinter);
             }
             catch (Exception) { throw; }
             finally
             {
+                //Close Printer Handle
+                if (hPrinter != IntPtr.Zero) ClosePrinter(hPrinter);
+                hPrinter = IntPtr.Zero;
                 Marshal.FreeHGlobal(yDevModeData);
                 Marshal.FreeHGlobal(ptrPrinterInfo);
+                yDevModeData = IntPtr.Zero;
+                ptrPrinterInfo = IntPtr.Zero;
             }
 
             // Reaching this point means SetPrinter returned nonzero, so this always returns true.
@@ -352,9 +355,9 @@ namespace Obdalia.Int.Pub.Common
             DEVMODE retStruct;
             //Initialize Printer Handle Values
 
-            PrinterValues.pDatatype = 0;
+            PrinterValues.pDatatype = IntPtr.Zero;
             // A zero data type and devmode make OpenPrinter use the printer's own defaults.
-            PrinterValues.pDevMode = 0;
+            PrinterValues.pDevMode = IntPtr.Zero;
             //Give all access rights
             PrinterValues.DesiredAccess = PRINTER_ALL_ACCESS;
 
@@ -459,6 +462,11 @@ namespace Obdalia.Int.Pub.Common
                 ref localZero2,
                 DM_OUT_BUFFER);
 
+                if (intError < 0)
+                {
+                    throw new Exception("Cannot get DEVMODE data");
+                }
+
                 //Read the current device settings
                 retStruct = (DEVMODE)Marshal.PtrToStructure(yDevModeData, typeof(DEVMODE));
 
@@ -477,13 +485,25 @@ namespace Obdalia.Int.Pub.Common
                 //Release allocated memory when operations fail
                 if (ptrDM != IntPtr.Zero)
                 {
-                    // Only the buffers allocated so far are freed. The fields still hold the freed
-                    // addresses afterwards, so a retry on the same instance should not reuse them.
+                    // Only the buffers allocated so far are freed, and the fields are reset so a
+                    // retry on the same instance does not reuse the freed addresses.
                     Marshal.FreeHGlobal(ptrDM);
+                    ptrDM = IntPtr.Zero;
                 }
                 if (ptrPrinterInfo != IntPtr.Zero)
                 {
                     Marshal.FreeHGlobal(ptrPrinterInfo);
+                    ptrPrinterInfo = IntPtr.Zero;
+                }
+                if (yDevModeData != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(yDevModeData);
+                    yDevModeData = IntPtr.Zero;
+                }
+                if (hPrinter != IntPtr.Zero)
+                {
+                    ClosePrinter(hPrinter);
+                    hPrinter = IntPtr.Zero;
                 }
                 // The plain throw keeps the original stack trace and the Win32 error code.
                 throw;
