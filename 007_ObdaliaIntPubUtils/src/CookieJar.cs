@@ -65,8 +65,12 @@ namespace Obdalia.Int.Pub.Utils
             foreach (string cookiePair in sCookieString.Split(new string[] { "; ", ";" }, StringSplitOptions.None))
             {
                 int splitPosition = cookiePair.IndexOf('=');
-                // A pair with no '=' makes IndexOf return -1, and Substring then throws, so every
-                // pair must contain '='. Example: "id=42" splits at 2 into key "id" and value
+                if (splitPosition < 0)
+                {
+                    continue;
+                }
+                // A pair with no '=' makes IndexOf return -1, so such a pair is skipped.
+                // Example: "id=42" splits at 2 into key "id" and value
                 // "42"; only the first '=' separates, so "t=a=b" gives value "a=b".
                 string key = cookiePair.Substring(0, splitPosition);
                 string value = cookiePair.Substring(splitPosition + 1, cookiePair.Length - splitPosition - 1);
