@@ -99,9 +99,9 @@ namespace Obdalia.Int.Pub.Utils
                     return;
             }
 
-            // The loop starts at 0, so when headers are requested the header line is also stored
-            // as the first data row.
-            for (int i = 0; i < sLines.Length; i++)
+            // When headers are requested the loop starts after the header line, so it is not
+            // stored as a data row.
+            for (int i = bColumnHeaders ? 1 : 0; i < sLines.Length; i++)
             {
                 // Empty lines are dropped, so row indexes do not match line numbers in the file.
                 if (!String.IsNullOrEmpty(sLines[i]))
@@ -127,8 +127,8 @@ namespace Obdalia.Int.Pub.Utils
                     return;
             }            
 
-            // As in ParseFile, index 0 includes the header line.
-            for (int i = 0; i < sLines.Length; i++)
+            // As in ParseFile, the header line is skipped when headers are requested.
+            for (int i = bColumnHeaders ? 1 : 0; i < sLines.Length; i++)
             {
                 if (!String.IsNullOrEmpty(sLines[i]))
                 {

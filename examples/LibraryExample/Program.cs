@@ -65,9 +65,9 @@ namespace LibraryExample
             string csv = Path.Combine(files, "items.csv");
             File.WriteAllText(csv, "Item,Description,Qty\r\nA-1,\"Bolt, 10mm\",40\r\nB-2,\"Nut \"\"M10\"\"\",25\r\n");
             TcDelimitedFile file = new TcDelimitedFile(csv, ',', true);
-            Console.WriteLine("[delimited] {0}: columns {1}; {2} rows (header included)", Path.GetFileName(csv),
+            Console.WriteLine("[delimited] {0}: columns {1}; {2} rows", Path.GetFileName(csv),
                 string.Join(" | ", file.ColumnNames), file.RowCount);
-            for (int i = 1; i < file.RowCount; i++)
+            for (int i = 0; i < file.RowCount; i++)
                 Console.WriteLine("[delimited]   row {0}: {1}", i, string.Join(" | ", file.GetRow(i)));
 
             // 4. Zip (009): the folder above, zipped and unzipped elsewhere.

@@ -267,12 +267,12 @@ namespace Obdalia.Tests
                 foreach (TcDelimitedFile file in new[] { new TcDelimitedFile(path, ',', true), new TcDelimitedFile(Encoding.UTF8.GetBytes(text), ',', true) })
                 {
                     Assert.Equal(new[] { "Name", "Qty" }, file.ColumnNames);
-                    // the header line is also row 0; the blank line is dropped
-                    Assert.Equal(4, file.RowCount);
-                    Assert.Equal(new[] { "Smith, J", "3" }, file.GetRow(1));
-                    Assert.Equal(new[] { "say \"hi\"", "4" }, file.GetRow(2));
-                    Assert.Equal(new[] { "plain", "" }, file.GetRow(3));
-                    Assert.Null(file.GetRow(4));
+                    // the header line is no data row; the blank line is dropped
+                    Assert.Equal(3, file.RowCount);
+                    Assert.Equal(new[] { "Smith, J", "3" }, file.GetRow(0));
+                    Assert.Equal(new[] { "say \"hi\"", "4" }, file.GetRow(1));
+                    Assert.Equal(new[] { "plain", "" }, file.GetRow(2));
+                    Assert.Null(file.GetRow(3));
                 }
             }
             finally { File.Delete(path); }
