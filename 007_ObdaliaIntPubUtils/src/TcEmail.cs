@@ -150,7 +150,9 @@ namespace Obdalia.Int.Pub.Utils
         {
 
             // Create the MailMessage.
-            using (MailMessage mail = new MailMessage())
+            MailMessage mail = new MailMessage();
+            bool bAsyncPending = false;
+            try
             {
                 // An empty display name falls back to the sender address. This changes the stored
                 // field, so it persists across later sends.
@@ -200,32 +202,50 @@ namespace Obdalia.Int.Pub.Utils
                         }
                     }
 
-                    using (SmtpClient smtp = new SmtpClient(_sSMTPServer, _iSMTPPort))
+                    SmtpClient smtp = new SmtpClient(_sSMTPServer, _iSMTPPort);
+                    try
                     {
                         // Credentials are always set, even when the username and password are
                         // empty.
                         smtp.Credentials = new System.Net.NetworkCredential(_sSMTPUsername, _sSMTPPassword);
                         smtp.EnableSsl = _bSMTPSSL;
-                        // In async mode the client and the message are disposed as soon as this
-                        // block exits, while the send may still be running.
+                        // In async mode the client and the message are disposed once the send
+                        // completes.
                         if (_bSendAsync)
+                        {
+                            smtp.SendCompleted += (sender, e) => { mail.Dispose(); smtp.Dispose(); };
                             smtp.SendAsync(mail, "");
+                            bAsyncPending = true;
+                        }
                         else
                             smtp.Send(mail);
+                    }
+                    finally
+                    {
+                        if (!bAsyncPending)
+                            smtp.Dispose();
                     }
 
                     // The streams stay in the member list after disposal, so a second Send call
                     // disposes them again along with the new ones.
-                    foreach (MemoryStream data in _liDataStreams)
+                    if (!bAsyncPending)
                     {
-                        data.Dispose();
+                        foreach (MemoryStream data in _liDataStreams)
+                        {
+                            data.Dispose();
+                        }
                     }
                 }
                 catch
                 {
                     throw;
                 }
-            } // End using MailMessage
+            }
+            finally
+            {
+                if (!bAsyncPending)
+                    mail.Dispose();
+            }
         }
     }
 }
