@@ -98,8 +98,9 @@ namespace Obdalia.Int.Pub.Utils
             try
             {
                 // Bytes are always decoded as UTF-8 whatever the file's actual encoding; a UTF-8
-                // byte order mark may stay at the start of the text.
-                string str = System.Text.Encoding.UTF8.GetString(FileData, 0, FileData.Length);
+                // byte order mark at the start is skipped.
+                int iBom = (FileData.Length >= 3 && FileData[0] == 0xEF && FileData[1] == 0xBB && FileData[2] == 0xBF) ? 3 : 0;
+                string str = System.Text.Encoding.UTF8.GetString(FileData, iBom, FileData.Length - iBom);
                 StringBuilder buffer = new StringBuilder();
                 buffer.Append(str);
 
