@@ -74,6 +74,7 @@ namespace Obdalia.Tests
             {
                 TxnID = 42,
                 CreationDate = new DateTime(2021, 3, 5, 14, 30, 0, DateTimeKind.Utc),
+                SendDate = new DateTime(2021, 3, 6, 8, 0, 0, DateTimeKind.Utc),
                 TransactionAmount = null,
                 Direction = true,
             };
@@ -83,6 +84,7 @@ namespace Obdalia.Tests
             XmlElement row = WriteRow(doc, true);
             Assert.Equal("42", row.GetAttribute("TxnID"));
             Assert.Equal("2021-03-05T14:30:00.0000000Z", row.GetAttribute("CreationDate"));
+            Assert.Equal("2021-03-06T08:00:00.0000000Z", row.GetAttribute("SendDate"));
             Assert.False(row.HasAttribute("TransactionAmount"));
             Assert.Equal("true", row.GetAttribute("Direction"));
         }
@@ -200,6 +202,16 @@ namespace Obdalia.Tests
             Assert.Equal(new[] { TransactionReportDirection.Outgoing }, read.Directions.ToArray());
             Assert.Equal(new[] { ActivityType.TransactionSent, ActivityType.LabelsPrinted }, read.Activities.ToArray());
             Assert.Equal(xml.OuterXml, read.ToXml().OuterXml);
+
+            // Scheduler requests as ToXml writes them: ClearLocks alone, or no schedule at all.
+            var cloud = new SchedulerEventArgs { SdkEnum = "GetCloudSchedulerData", ClearLocks = true };
+            Assert.True(new SchedulerEventArgs(cloud.ToXml(), "GetCloudSchedulerData").ClearLocks);
+            var computer = new SchedulerEventArgs { SdkEnum = "SetSchedulerComputer" };
+            Assert.False(new SchedulerEventArgs(computer.ToXml(), "SetSchedulerComputer").DeactivateScheduler);
+
+            // Parameters given with an XML declaration are read as their root element.
+            var address = new AddressSyncEventArgs { ParametersAsString = "<?xml version=\"1.0\"?><Parameters><Parameter Name=\"A\" /></Parameters>" };
+            Assert.Equal("Parameters", address.Parameters.Name);
         }
 
         [Fact]
@@ -261,6 +273,11 @@ namespace Obdalia.Tests
                 wrong = null;
             }
             Assert.NotEqual(clear, wrong);
+
+            // A password hash matches only the whole hash, not a shorter start of it.
+            byte[] hash = Convert.FromBase64String(DataEncryption.EncryptPasswordStr("s3cr\u00e9t"));
+            Assert.True(DataEncryption.PasswordsMatch(hash, (byte[])hash.Clone()));
+            Assert.False(DataEncryption.PasswordsMatch(hash.Take(4).ToArray(), hash));
         }
 
     }

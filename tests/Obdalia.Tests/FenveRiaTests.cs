@@ -212,6 +212,9 @@ namespace Obdalia.Tests
 
             RunProgram("-Action=AutoPackNothing", "-UserName=" + _sUser, "-Password=" + PASSWORD, "-Company=" + _sCompany, "-Path=" + PluginTestSupport.MasPath);
             Assert.Equal("Invalid action", _oDialogs.Messages.Last());
+
+            // A value given apart from its name keeps a drive letter's colon.
+            Assert.Equal(@"C:\MAS90", new FenveRia.Arguments(new[] { "-Path", @"C:\MAS90", "-Company", _sCompany })["Path"]);
         }
 
         [Fact]

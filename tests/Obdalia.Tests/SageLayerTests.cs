@@ -44,6 +44,7 @@ namespace Obdalia.Tests
             Assert.Equal("ABC", oSettings.GetValue("companycode"));
             Assert.Equal(0.5, oSettings.GetDoubleValue("PriceVerificationTolerance", 0), 3);
             Assert.Equal("dflt", oSettings.GetValue("NoSuchSetting", "dflt"));
+            Assert.Equal("dflt", oSettings.GetValue("NoSuchSetting", "dflt", false));
 
             oSettings.SetIndex("BETA", "Purchase Order");
             Assert.False(oSettings.GetBoolValue("ExcludeOnHoldPO", true));
@@ -52,6 +53,12 @@ namespace Obdalia.Tests
             oSettings.SetValue("ExcludeOnHoldPO", "false");
             Assert.True(oSettings.IsUpdated(0));
             Assert.False(oSettings.IsUpdated(2));
+
+            // Settings text that opens with an XML declaration is added like any other.
+            ConfigSettings oDeclared = new ConfigSettings();
+            oDeclared.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>" + COMPANY, "", "");
+            Assert.Equal(1, oDeclared.Count);
+            Assert.Equal("ABC", oDeclared.GetValue("CompanyCode"));
         }
 
         [Fact]
@@ -74,6 +81,12 @@ namespace Obdalia.Tests
             Assert.True(oFromOnly.IncludeInResults("INV100"));
             Assert.False(oFromOnly.IncludeInResults("INV099"));
             Assert.True(oFromOnly.IncludeInResults("INVB001"));
+            // A cleared bound no longer filters.
+            oFromOnly.RangeFrom = "";
+            Assert.True(oFromOnly.IncludeInResults("INV099"));
+
+            // A number too long for an int is taken without an exception.
+            Assert.True(new DocumentNumberWithinRangeComparer("12345678901", "").IncludeInResults("100"));
         }
 
         [Fact]

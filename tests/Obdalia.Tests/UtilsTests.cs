@@ -264,7 +264,8 @@ namespace Obdalia.Tests
             File.WriteAllText(path, text);
             try
             {
-                foreach (TcDelimitedFile file in new[] { new TcDelimitedFile(path, ',', true), new TcDelimitedFile(Encoding.UTF8.GetBytes(text), ',', true) })
+                foreach (TcDelimitedFile file in new[] { new TcDelimitedFile(path, ',', true), new TcDelimitedFile(Encoding.UTF8.GetBytes(text), ',', true),
+                                                                new TcDelimitedFile(Encoding.UTF8.GetPreamble().Concat(Encoding.UTF8.GetBytes(text)).ToArray(), ',', true) })
                 {
                     Assert.Equal(new[] { "Name", "Qty" }, file.ColumnNames);
                     // the header line is no data row; the blank line is dropped
@@ -361,7 +362,7 @@ namespace Obdalia.Tests
         public void CookieJar_ParsesCookieHeader()
         {
             WebHeaderCollection headers = new WebHeaderCollection();
-            headers.Add("Cookie", "sid=abc; theme=a=b;sid=zzz");
+            headers.Add("Cookie", "sid=abc; theme=a=b;sid=zzz;");
             CookieJar jar = new CookieJar(headers);
             Assert.Equal("abc", jar.GetCookie("sid"));   // first value wins
             Assert.Equal("a=b", jar.GetCookie("theme"));
