@@ -512,9 +512,9 @@ namespace Obdalia.Int.Pub.Common
         /// <summary>
         /// The explicit 21 and 17 break the implicit sequence. The run from 1 ends with
         /// SetupPartnersAddressesEventMgr at 16. SetupTxnEventMgr restarts at 17, so
-        /// SystemConfigEventMgr is 18, TxnEventMgr 19, UserMgmtEventMgr 20, ReportingEventMgr 22,
-        /// LabelingEventMgr 23 and SetupWizardEventMgr 24. Inserting a member above 17 would
-        /// collide with SetupPartnerFrameworkConfigEventMgr at 21.
+        /// SystemConfigEventMgr is 18, TxnEventMgr 19, UserMgmtEventMgr 20, ReportingEventMgr 21,
+        /// LabelingEventMgr 22 and SetupWizardEventMgr 23, so ReportingEventMgr shares 21 with
+        /// SetupPartnerFrameworkConfigEventMgr.
         /// </summary>
         public enum EventManager
         {
@@ -536,8 +536,7 @@ namespace Obdalia.Int.Pub.Common
             SetupPartnersAddressesEventMgr,
             /// <summary>
             /// Pinned to 21, out of line with its neighbours. The implicit count resumes from 17 on
-            /// the next member and passes 21 without reusing it, because UserMgmtEventMgr lands on
-            /// 20.
+            /// the next member and reaches 21 again at ReportingEventMgr.
             /// </summary>
             SetupPartnerFrameworkConfigEventMgr = 21,
             SetupTxnEventMgr = 17,
