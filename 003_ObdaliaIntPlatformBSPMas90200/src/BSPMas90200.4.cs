@@ -667,8 +667,8 @@ namespace Obdalia.Int.Platform.BSPMas90200
             for (int i = 0; i < packagedItems.Count(); i++)
             {
                 LogTrace("foreach packagedItems");
-                decimal num11;
-                num11 = 0M;
+                decimal dItemQuantity;
+                dItemQuantity = 0M;
                 var packagedItem = packagedItems.ElementAt(i);
                 if (i != iQuantityLeftOf)
                 {
@@ -707,9 +707,9 @@ namespace Obdalia.Int.Platform.BSPMas90200
                         // The smaller of the packed quantity left and the line's unused quantity
                         // is taken, e.g. packed 10 and unused 6 gives 6. That amount is then
                         // consumed from both.
-                        num11 = Math.Min(dQuantityLeft, item.Field<decimal>("UnusedQty"));
-                        item.EditValue<decimal>("UnusedQty", item.Field<decimal>("UnusedQty") - num11);
-                        dQuantityLeft -= num11;
+                        dItemQuantity = Math.Min(dQuantityLeft, item.Field<decimal>("UnusedQty"));
+                        item.EditValue<decimal>("UnusedQty", item.Field<decimal>("UnusedQty") - dItemQuantity);
+                        dQuantityLeft -= dItemQuantity;
                         if (!bPackageCreated)
                         {
                             xmlWriter.WriteStartElement(XML_NODE_PACK);
@@ -725,7 +725,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
                         {
                             i--;
                         }
-                        WritePackageItem(xmlWriter, ref iPackQuantity, num11, lotTableForInvoice, packagedItem, item, txn.OrderNo );
+                        WritePackageItem(xmlWriter, ref iPackQuantity, dItemQuantity, lotTableForInvoice, packagedItem, item, txn.OrderNo );
                     }
                 }
             }
