@@ -125,7 +125,7 @@ _tc_mas_start() {
         local pxdll
         pxdll="$(find "$stubs/ProvideX/bin" -name ProvideX.dll -path '*net48*' 2>/dev/null | head -n 1)"
         local d
-        for d in "$root/002_FenveRia/bin/Debug/net48" "$root/tests/Obdalia.Tests/bin/Debug/net48"; do
+        for d in "$root/FenveRia/bin/Debug/net48" "$root/tests/Obdalia.Tests/bin/Debug/net48"; do
             if [ -n "$pxdll" ] && [ -d "$d" ]; then
                 cp -f "$pxdll" "$d/" || return 1
             fi
