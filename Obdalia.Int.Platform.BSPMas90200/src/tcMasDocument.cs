@@ -484,7 +484,6 @@ namespace Obdalia.Int.Platform.BSPMas90200
                     {
                         _MasDocument_SVC.InvokeMethodByRef(FNC_nGETNEXTPURCHASEORDERNO, oParams);
                     }
-                    // #242
                     else if (_DocType == Mas90200DocumentType.Invoice || _DocType == Mas90200DocumentType.SOInvoice 
                         || _DocType == Mas90200DocumentType.ARInvoice || _DocType == Mas90200DocumentType.APInvoice)
                     {
@@ -494,7 +493,6 @@ namespace Obdalia.Int.Platform.BSPMas90200
                         SetKey();
                         return (string)oParams[0];
                     }
-                    // #243
                     else if (_DocType == Mas90200DocumentType.Customer)
                     {
                         _MasDocument_SVC.InvokeMethodByRef(FNC_nGETNEXTCUSTOMERNO, oParams);
@@ -511,7 +509,6 @@ namespace Obdalia.Int.Platform.BSPMas90200
             }
             else
             {
-                // #242
                 if (_DocType == Mas90200DocumentType.ARInvoice || _DocType == Mas90200DocumentType.APInvoice)
                 {
                     SetValue("InvoiceNo", sNextDocNumber);                   
