@@ -749,7 +749,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
                     // The item quantity is written as both QuantityShipped and Quantity and added
                     // to the pack total. The column is renamed and then restored so the table
                     // schema ends unchanged.
-                    iPackQuantity = iPackQuantity + decimal.Parse(itemQty.ToString());
+                    iPackQuantity = iPackQuantity + itemQty;
                     xmlWriter.WriteElementString(column2.ColumnName, itemQty.ToString());
                     column2.ColumnName = "Quantity";
                     xmlWriter.WriteElementString(column2.ColumnName, itemQty.ToString());
