@@ -652,7 +652,7 @@ namespace Obdalia.Int.Platform.BSPMas90200
         /// Writes a Pack element on the first included item, plus one Item element per match. The
         /// caller closes Pack, guided by bPackageCreated.
         /// </summary>
-        private void ProcessPackageItems(XmlWriter xmlWriter, AsnGrouping txn, DataRow pack, DataTable tblItems, ref decimal iPackQuantity,
+        private void ProcessPackageItems(XmlWriter xmlWriter, AsnGrouping txn, DataRow pack, DataTable tblItems, ref decimal dPackQuantity,
                                             IEnumerable<DataRow> packagedItems, bool bIncludeKitItems, ref bool bPackageCreated, ref DataTable lotTableForInvoice)
         {
             LogTrace("bPackageCreated" + bPackageCreated.ToString());
@@ -725,13 +725,13 @@ namespace Obdalia.Int.Platform.BSPMas90200
                         {
                             i--;
                         }
-                        WritePackageItem(xmlWriter, ref iPackQuantity, dItemQuantity, lotTableForInvoice, packagedItem, item, txn.OrderNo );
+                        WritePackageItem(xmlWriter, ref dPackQuantity, dItemQuantity, lotTableForInvoice, packagedItem, item, txn.OrderNo );
                     }
                 }
             }
         }
 
-        private void WritePackageItem(XmlWriter xmlWriter, ref decimal iPackQuantity, decimal itemQty, DataTable lotTableForInvoice, DataRow packagedItem, DataRow item, string InvoiceNo)
+        private void WritePackageItem(XmlWriter xmlWriter, ref decimal dPackQuantity, decimal itemQty, DataTable lotTableForInvoice, DataRow packagedItem, DataRow item, string InvoiceNo)
         {
             LogTrace("Writing start of Item elem");
             xmlWriter.WriteStartElement("Item");
@@ -742,24 +742,24 @@ namespace Obdalia.Int.Platform.BSPMas90200
                     WriteDataColumn(xmlWriter, packagedItem, column);
                 }
             }
-            foreach (DataColumn column2 in item.Table.Columns)
+            foreach (DataColumn itemColumn in item.Table.Columns)
             {
-                if (column2.ColumnName == "QuantityShipped")
+                if (itemColumn.ColumnName == "QuantityShipped")
                 {
                     // The item quantity is written as both QuantityShipped and Quantity and added
                     // to the pack total. The column is renamed and then restored so the table
                     // schema ends unchanged.
-                    iPackQuantity = iPackQuantity + itemQty;
-                    xmlWriter.WriteElementString(column2.ColumnName, itemQty.ToString());
-                    column2.ColumnName = "Quantity";
-                    xmlWriter.WriteElementString(column2.ColumnName, itemQty.ToString());
-                    column2.ColumnName = "QuantityShipped";
+                    dPackQuantity = dPackQuantity + itemQty;
+                    xmlWriter.WriteElementString(itemColumn.ColumnName, itemQty.ToString());
+                    itemColumn.ColumnName = "Quantity";
+                    xmlWriter.WriteElementString(itemColumn.ColumnName, itemQty.ToString());
+                    itemColumn.ColumnName = "QuantityShipped";
                 }
-                if (column2.ColumnName != "InvoiceNo" && column2.ColumnName != "ItemCode" &&
-                    column2.ColumnName != "ItemType" && column2.ColumnName != "ItemCodeDesc" &&
-                    column2.ColumnName != "AliasItemNo" && column2.ColumnName != "QuantityShipped")
+                if (itemColumn.ColumnName != "InvoiceNo" && itemColumn.ColumnName != "ItemCode" &&
+                    itemColumn.ColumnName != "ItemType" && itemColumn.ColumnName != "ItemCodeDesc" &&
+                    itemColumn.ColumnName != "AliasItemNo" && itemColumn.ColumnName != "QuantityShipped")
                 {
-                    WriteDataColumn(xmlWriter, item, column2);
+                    WriteDataColumn(xmlWriter, item, itemColumn);
                 }
             }
 
