@@ -242,11 +242,12 @@ namespace Obdalia.Int.Platform.BSPMas90200
             // The customer text is in the "DD-CCCCCCC" form produced by ValidateCustomerNo, so
             // dropping the character at index 3 removes the dash, e.g. "01-0000123" gives the
             // filter "010000123".
-            _oSO_SalesOrder.SetBrowseFilter(txtCustomerNo.Text.Substring(0, 2) + txtCustomerNo.Text.Substring(3).PadRight(7));
+            string sCustomerKey = txtCustomerNo.Text.Substring(0, 2) + txtCustomerNo.Text.Substring(3).PadRight(7);
+            _oSO_SalesOrder.SetBrowseFilter(sCustomerKey);
             // The KCUSTOMER key is division, customer padded to 7, then order number. If that
             // exact key is absent, browsing starts at the first record in the filter and the range
             // test skips earlier orders.
-            if (!_oSO_SalesOrder.Find(txtCustomerNo.Text.Substring(0, 2) + txtCustomerNo.Text.Substring(3).PadRight(7) + sSalesOrderNoFirst_local))
+            if (!_oSO_SalesOrder.Find(sCustomerKey + sSalesOrderNoFirst_local))
                {
                _oSO_SalesOrder.MoveFirst();
                }
