@@ -133,8 +133,8 @@ namespace Obdalia.Tests
             Row("SO_PackageTrackingByItem", "InvoiceNo", sTwoLinesNo, "PackageNo", "0002", "ItemCode", "WIDGET", "Quantity", 2);
 
             xmlOrder = Import("ASN-" + sTwoLinesNo).SelectSingleNode("ResponseData/Transactions/Transaction/Shipment/Order");
-            Assert.Equal(new[] { "2", "2" }, Texts(xmlOrder, "Pack/PackQuantity").Select(s => decimal.Parse(s, System.Globalization.CultureInfo.InvariantCulture).ToString("0")).ToArray());
-            Assert.Equal(new[] { "1", "1" }, Texts(xmlOrder, "Pack[2]/Item/Quantity").Select(s => decimal.Parse(s, System.Globalization.CultureInfo.InvariantCulture).ToString("0")).ToArray());
+            Assert.Equal(new[] { 2M, 2M }, Texts(xmlOrder, "Pack/PackQuantity").Select(s => decimal.Parse(s, System.Globalization.CultureInfo.InvariantCulture)));
+            Assert.Equal(new[] { 1M, 1M }, Texts(xmlOrder, "Pack[2]/Item/Quantity").Select(s => decimal.Parse(s, System.Globalization.CultureInfo.InvariantCulture)));
         }
 
         [Fact]
