@@ -743,15 +743,11 @@ namespace Obdalia.Int.Platform.BSPMas90200
             {
                 LogTrace(string.Format(REQUEST_STRING, "GetPartnerList()", xmlRequest.OuterXml));
                 
-                // Here DoLogin runs before ReadRequestParams and GetCommonConfigSettings, which is
-                // the reverse of the other entry points. The login therefore sees whatever field
-                // values are left from an earlier call or from the constructor.
-                DoLogin();
-
                 InitializePartnerListVars();
 
                 ReadRequestParams(xmlRequest);
                 GetCommonConfigSettings();
+                DoLogin();
 
                 FormattedXmlDocument xmlDoc = new FormattedXmlDocument();
 

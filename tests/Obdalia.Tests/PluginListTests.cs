@@ -77,6 +77,9 @@ namespace Obdalia.Tests
             Assert.Contains("Alpha Stores", Values(xmlResponse, "ResponseData/Partner", "PartnerName"));
             Assert.Equal("Info", xmlResponse.SelectSingleNode("ResponseStatus/Status/@StatusSeverity").Value);
 
+            // A fresh instance, with no Connect before it, logs in with the request's own configuration.
+            Assert.Equal(2, Values(NewPlugin(_log).GetPartnerList(xmlStarts), "ResponseData/Partner", "PartnerNo").Count);
+
             // Division range and master bill-to narrow the same list.
             Assert.Equal(new[] { "02-" + sPrefix + "B" }, Values(oPlugin.GetPartnerList(Req(P("MatchName.Criteria", "StartsWith"),
                 P("MatchName.Value", sPrefix), P("MatchDivisionNo.Criteria", "Range"), P("MatchDivisionNo.RangeFrom", "02"),
